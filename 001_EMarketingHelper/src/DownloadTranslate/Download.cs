@@ -1,0 +1,147 @@
+using System;
+
+using Gapi.Language;
+using Gapi.Search;
+
+using System.Windows.Forms;
+
+using EMarketingHelper;
+using EMarketingHelper.Properties;
+using System.ComponentModel;
+
+namespace DownloadTranslate
+{
+    /// <summary>
+    /// Runs one translation of the whole text of richTextBox1 on a BackgroundWorker and writes the
+    /// result to richTextBox3.
+    /// </summary>
+    public class Download
+    {
+#region variables
+
+		uTranslate mainaf;
+		int[] done_ = {1, 1, 1, 1, 1, 1, 1, 1, 1, 1};
+		public int GetDone()
+		{
+			return done_[0];
+		}
+#endregion
+
+#region start and finish
+		public Download(uTranslate mainaf)
+		{
+			// GetDone reports 1 while idle and 0 from the time a run is started until
+			// finishDownload1 runs.
+			done_[0] = 1;
+			this.mainaf = mainaf;
+			Download1();
+		}
+        public void ReDownload()
+        {
+            done_[0] = 1;
+            Download1();
+        }
+		public void Download1()
+		{
+			BackgroundWorker backgroundWorker1 = new BackgroundWorker();
+			backgroundWorker1.DoWork += new DoWorkEventHandler(startDownload1);
+			backgroundWorker1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(finishDownload1);
+			backgroundWorker1.RunWorkerAsync();
+            // Cleared only after RunWorkerAsync, so a caller polling GetDone can still see 1 for a
+            // moment while the worker is already starting.
+            done_[0] = 0;
+			mainaf.SetProgressPercent(30);
+		}
+		
+		public void finishDownload1(object sender, RunWorkerCompletedEventArgs e)
+		{
+			mainaf.SetProgressPercent(100);
+			done_[0] = 1;
+            mainaf.button1.Enabled = true;
+            mainaf.button1.Text = "Translate";
+			mainaf.button1.Image = Resources.play;
+        }
+
+		public void startDownload1(object sender, DoWorkEventArgs e)
+		{
+            try
+            {
+                string temp = mainaf.richTextBox1.Text;
+                string finish = "";
+                int done = 0;
+                while (done < temp.Length)
+                {
+                    // The combo items must spell a Language enum name (case is ignored), or
+                    // Enum.Parse throws and the catch below shows the error.
+                    Language lanA = (Language)Enum.Parse(typeof(Language), mainaf.comboBox3.SelectedItem.ToString(), true);
+                    Language lanB = (Language)Enum.Parse(typeof(Language), mainaf.comboBox1.SelectedItem.ToString(), true);
+                    int prem = 1800, nrsp = 1800;
+                    // The last piece takes the remainder, e.g. 4000 characters give 1800 + 1800 +
+                    // 400 when every cut lands exactly on 1800.
+                    if (done + 1800 > temp.Length)
+                    {
+                        prem = temp.Length - done;
+                    }
+                    else
+                    {
+                        // Otherwise the cut goes at the last space at or before done + 1750, so a
+                        // word is never split. With no space there, LastIndexOf returns -1, prem
+                        // goes negative and Substring throws.
+                        nrsp = temp.LastIndexOf(" ", done + prem - 50);
+                        prem = nrsp - done;
+                    }
+
+                    finish += Translator.Translate(temp.Substring(done, prem), lanA, lanB);
+                    done += prem;
+                }
+                // Each source sentence end is paired in order with the next sentence end of the
+                // translation at or after scsdone.
+                int scsdone = 0;
+                for (int i = 0; i < temp.Length; i++)
+                {
+                    if (temp[i] == '.' || temp[i] == '!' || temp[i] == '?')
+                    {
+                        int t1 = 0;
+                        int t11 = 0;
+                        for (int j = scsdone; j < finish.Length && t1 == 0; j++)
+                        {
+                            if (finish[j] == '.' || finish[j] == '!' || finish[j] == '?')
+                            {
+                                // A line break within the terminator and the two characters after
+                                // it counts as a paragraph break for that sentence.
+                                for (int k = i; k < i + 3 && t11 == 0; k++)
+                                {
+                                    if (k < temp.Length)
+                                    {
+                                        if (temp[k] == '\n')
+                                        {
+                                            t11 = k;
+                                        }
+                                    }
+                                }
+                                if (t11 != 0)
+                                {
+                                    // The line break is inserted twice right after the matching
+                                    // end mark in the translation, so paragraphs come out
+                                    // separated by an empty line.
+                                    finish = finish.Insert(j + 1, temp[t11].ToString() + temp[t11].ToString());
+                                }
+                                
+                                scsdone = j + 1;
+                                t1 = 1;
+                            }
+                        }
+                    }
+                }
+                mainaf.richTextBox3.Text = finish;
+            }
+            catch(Exception ex)
+            {
+                // Any failure ends the run without output, and finishDownload1 still re-enables
+                // the button.
+                MessageBox.Show(ex.ToString());
+            }
+		}
+#endregion
+    }
+}
