@@ -1,0 +1,54 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace EMarketingHelper.Tests
+{
+    /// <summary>
+    /// Pumps WinForms messages for tests and closes the modal boxes that a step opens.
+    /// </summary>
+    static class TestUtil
+    {
+        /// <summary>
+        /// Pumps messages until the condition holds or the time runs out; returns the condition.
+        /// </summary>
+        public static bool Pump(Func<bool> until, int ms)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!until() && sw.ElapsedMilliseconds < ms)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return until();
+        }
+
+        /// <summary>
+        /// Runs the step while a timer closes every form that opens on top of the given ones
+        /// (message boxes, dialogs); returns the captions of the closed forms, in order.
+        /// </summary>
+        public static string CloseModals(Action step, params Form[] keep)
+        {
+            string closed = "";
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
+            t.Interval = 100;
+            t.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (Array.IndexOf(keep, f) < 0 && f.Visible)
+                    {
+                        closed += f.Text + "|";
+                        f.Close();
+                        break;
+                    }
+                }
+            };
+            t.Start();
+            try { step(); }
+            finally { t.Stop(); t.Dispose(); }
+            return closed;
+        }
+    }
+}
