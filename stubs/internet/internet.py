@@ -353,6 +353,8 @@ class Handler(BaseHTTPRequestHandler):
 def main():
     server = ThreadingHTTPServer(('127.0.0.1', 18080), Handler)
     server.daemon_threads = True
+    import mail
+    mail.start()
     server.serve_forever()
 
 

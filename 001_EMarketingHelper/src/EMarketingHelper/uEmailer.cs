@@ -463,6 +463,8 @@ namespace EMarketingHelper
 
         protected override void Dispose(bool disposing)
         {
+            // A closed tab stops listening, or its gui_update would clear is_canceled for the others.
+            sender.mailsent_done -= new mailsent(gui_update);
             if (disposing && (components != null))
             {
                 components.Dispose();
