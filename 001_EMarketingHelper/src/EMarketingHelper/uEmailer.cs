@@ -1025,6 +1025,7 @@ namespace EMarketingHelper
             listViewPrinter1.HeaderFormat.Font = new Font("Verdana", 10F);
             listViewPrinter1.ListHeaderFormat.CanWrap = true;
             listViewPrinter1.ListHeaderFormat.Font = new Font("Verdana", 10F);
+            listViewPrinter1.ListView = objectListView1;
             // 
             // openFileDialog1
             // 
