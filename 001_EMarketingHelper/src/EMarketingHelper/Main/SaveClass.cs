@@ -49,7 +49,7 @@ namespace EMarketingHelper.Main
                         if (!target.StartsWith(extractDir, StringComparison.OrdinalIgnoreCase))
                             continue;
 
-                        e.Extract(win.mdir + "temp" + "\\tmp" + "\\", true);
+                        e.Extract(win.mdir + "temp" + "\\tmp" + "\\", ExtractExistingFileAction.OverwriteSilently);
                     }
                 }
 
