@@ -214,6 +214,9 @@ namespace DownloadPA
             mainaf.textBox16.Text = "";
             mainaf.listView1.Items.Clear();
             mainaf.listView2.Items.Clear();
+            mainaf.listView3.Items.Clear();
+            mainaf.listView4.Items.Clear();
+            mainaf.listView5.Items.Clear();
 
             mainaf.SetProgressPercent(0);
         }
@@ -635,7 +638,7 @@ namespace DownloadPA
                     i++;
                     ListViewItem item = new ListViewItem(intValues[n].ToString());
                     item.SubItems.Add(strValues[n]);
-                    mainaf.listView1.Items.Add(item);
+                    mainaf.Invoke(new MethodInvoker(delegate { mainaf.listView1.Items.Add(item); }));
                 }
 
                 {
@@ -675,7 +678,7 @@ namespace DownloadPA
                             i++;
                             ListViewItem item = new ListViewItem(intValues[n].ToString());
                             item.SubItems.Add(strValues[n]);
-                            mainaf.listView3.Items.Add(item);
+                            mainaf.Invoke(new MethodInvoker(delegate { mainaf.listView3.Items.Add(item); }));
                         }
                     }
                     catch (Exception eee)
@@ -720,7 +723,7 @@ namespace DownloadPA
                             i++;
                             ListViewItem item = new ListViewItem(intValues[n].ToString());
                             item.SubItems.Add(strValues[n]);
-                            mainaf.listView4.Items.Add(item);
+                            mainaf.Invoke(new MethodInvoker(delegate { mainaf.listView4.Items.Add(item); }));
                         }
                     }
                     catch (Exception eee)
@@ -765,7 +768,7 @@ namespace DownloadPA
                             i++;
                             ListViewItem item = new ListViewItem(intValues[n].ToString());
                             item.SubItems.Add(strValues[n]);
-                            mainaf.listView5.Items.Add(item);
+                            mainaf.Invoke(new MethodInvoker(delegate { mainaf.listView5.Items.Add(item); }));
                         }
                     }
                     catch (Exception eee)
@@ -819,7 +822,7 @@ namespace DownloadPA
                     href = href.Replace("<", "");
                     href = href.Replace(">", "");
                     item.SubItems.Add(StripHTML(href));
-                    mainaf.listView2.Items.Add(item);
+                    mainaf.Invoke(new MethodInvoker(delegate { mainaf.listView2.Items.Add(item); }));
                 }
 
 

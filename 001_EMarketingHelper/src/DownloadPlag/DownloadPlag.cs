@@ -127,7 +127,7 @@ namespace DownloadPlag
                                     // j = 0 it stays 0, and the check further down then drops the
                                     // window that starts at the first word.
                                     if (Index != 0)
-                                        Index = mc[i].Groups[0].Value.Trim().IndexOf(mc2[j].Value, Index);
+                                        Index = mc2[j].Index;
                                     int Index2 = 0;
                                     for (int j2 = j; j2 < j + 10; j2++)
                                     {
@@ -136,7 +136,7 @@ namespace DownloadPlag
                                     Index2 += Index;
                                     // Index2 ends up as the length from the start of word j to the
                                     // end of word j + 10.
-                                    Index2 = mc[i].Groups[0].Value.Trim().IndexOf(mc2[j + 10].Value, Index2) + mc2[j + 10].Value.Length;
+                                    Index2 = mc2[j + 10].Index + mc2[j + 10].Value.Length;
                                     Index2 -= Index;
                                     if (Index != 0 && Index2 != 0)
                                     {
@@ -165,14 +165,14 @@ namespace DownloadPlag
                                     Index += mc2[j2].Value.Length;
                                 }
                                 if (Index != 0)
-                                    Index = mc[i].Groups[0].Value.Trim().IndexOf(mc2[j].Value, Index);
+                                    Index = mc2[j].Index;
                                 int Index2 = 0;
                                 for (int j2 = j; j2 < j + 8; j2++)
                                 {
                                     Index2 += mc2[j2].Value.Length;
                                 }
                                 Index2 += Index;
-                                Index2 = mc[i].Groups[0].Value.Trim().IndexOf(mc2[j + 8].Value, Index2) + mc2[j + 8].Value.Length;
+                                Index2 = mc2[j + 8].Index + mc2[j + 8].Value.Length;
                                 Index2 -= Index;
                                 if (Index != 0 && Index2 != 0)
                                 {

@@ -458,7 +458,7 @@ namespace DownloadSentences
                     {
                         // Rows still showing the placeholder are keywords that found nothing and
                         // are removed.
-                        foreach (ListViewItem v in mainaf.objectListView1.Items)
+                        foreach (ListViewItem v in new System.Collections.ArrayList(mainaf.objectListView1.Items))
                         {
                             if (v.SubItems[0].Text == "Searching for sentences ...")
                                 mainaf.objectListView1.Items.Remove(v);
