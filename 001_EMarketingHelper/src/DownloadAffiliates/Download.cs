@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using WorkerSend = DownloadBacklinks.WorkerSend;
 
 namespace DownloadAffiliates
 {
@@ -246,7 +247,7 @@ namespace DownloadAffiliates
                 }
                 else if (search == 2)
                 {
-                    pattern = "(?:<li><h3><a href=" + '\u0022' + "http://)(?:www.)*(.*?)(?:/)";
+                    pattern = "(?:<li><h3><a href=" + '\u0022' + "http://)(?:www.)*(.*?/)";
                 }
                 else if (search == 3)
                 {
