@@ -445,7 +445,7 @@ namespace EMarketingHelper
                     // extension, not from the saved path. Copying into a new Bitmap and disposing
                     // the original releases the GDI+ lock on the file, so the temp image can later
                     // be overwritten.
-                    Bitmap bm = new Bitmap(sett.img_myimage);
+                    Bitmap bm = new Bitmap(sett.img_myimage.Replace('\\', '/'));
                     Bitmap newBitmap = new Bitmap(bm, bm.Width, bm.Height);
                     bm.Dispose();
                     sett.pictureBox1.Image = newBitmap;
@@ -461,14 +461,14 @@ namespace EMarketingHelper
                 grap.img_ecover = s.ReadLine();
                 if (grap.img_ecover != "")
                 {
-                    Bitmap bm = new Bitmap(win.mdir + @"temp\images\ecover" + Path.GetExtension(grap.img_ecover));
+                    Bitmap bm = new Bitmap((win.mdir + @"temp\images\ecover" + Path.GetExtension(grap.img_ecover)).Replace('\\', '/'));
                     Bitmap newBitmap = new Bitmap(bm, bm.Width, bm.Height);
                     bm.Dispose();                    
                 }
+                grap.img_header = s.ReadLine();
                 if (grap.img_header != "")
                 {
-                    grap.img_header = s.ReadLine();
-                    Bitmap bm = new Bitmap(win.mdir + @"temp\images\header" + Path.GetExtension(grap.img_header));
+                    Bitmap bm = new Bitmap((win.mdir + @"temp\images\header" + Path.GetExtension(grap.img_header)).Replace('\\', '/'));
                     Bitmap newBitmap = new Bitmap(bm, bm.Width, bm.Height);
                     bm.Dispose();                     
                 }
@@ -574,7 +574,7 @@ namespace EMarketingHelper
                 buy.img_buy = s.ReadLine();
                 if (buy.img_buy != "")
                 {
-                    Bitmap bm = new Bitmap(win.mdir + @"temp\images\buy" + Path.GetExtension(buy.img_buy));
+                    Bitmap bm = new Bitmap((win.mdir + @"temp\images\buy" + Path.GetExtension(buy.img_buy)).Replace('\\', '/'));
                     Bitmap newBitmap = new Bitmap(bm, bm.Width, bm.Height);
                     bm.Dispose();
                     buy.pictureBox1.Image = newBitmap;
@@ -582,7 +582,7 @@ namespace EMarketingHelper
                 buy.img_guar = s.ReadLine();
                 if (buy.img_guar != "")
                 {
-                    Bitmap bm = new Bitmap(win.mdir + @"temp\images\guarantee" + Path.GetExtension(buy.img_guar));
+                    Bitmap bm = new Bitmap((win.mdir + @"temp\images\guarantee" + Path.GetExtension(buy.img_guar)).Replace('\\', '/'));
                     Bitmap newBitmap = new Bitmap(bm, bm.Width, bm.Height);
                     bm.Dispose();
                     buy.pictureBox2.Image = newBitmap;
@@ -606,7 +606,7 @@ namespace EMarketingHelper
                 clo.img_sign = s.ReadLine();
                 if (clo.img_sign != "")
                 {
-                    Bitmap bm = new Bitmap(win.mdir + @"temp\images\sign" + Path.GetExtension(clo.img_sign));
+                    Bitmap bm = new Bitmap((win.mdir + @"temp\images\sign" + Path.GetExtension(clo.img_sign)).Replace('\\', '/'));
                     Bitmap newBitmap = new Bitmap(bm, bm.Width, bm.Height);
                     bm.Dispose();
                     clo.pictureBox1.Image = newBitmap;

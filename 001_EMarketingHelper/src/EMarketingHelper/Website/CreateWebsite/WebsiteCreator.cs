@@ -124,7 +124,7 @@ namespace EMarketingHelper.Website.CreateWebsite
             // Throws if the templates folder holds no ".jpg" file, because there is then no item
             // 0.
             listBox1.SelectedIndex = 0;
-            splitContainer11.Panel1.BackgroundImage = (System.Drawing.Bitmap)System.Drawing.Image.FromFile(win.mdir + "templates\\" + listBox1.Items[0].ToString() + ".jpg");
+            splitContainer11.Panel1.BackgroundImage = (System.Drawing.Bitmap)System.Drawing.Image.FromFile((win.mdir + "templates\\" + listBox1.Items[0].ToString() + ".jpg").Replace('\\', '/'));
             create_temp(listBox1.Items[0].ToString());
         }
 
@@ -174,7 +174,7 @@ namespace EMarketingHelper.Website.CreateWebsite
             // The file is loaded, copied into a new Bitmap, and then the loaded one is disposed;
             // this releases the lock on the ".jpg" so the templates folder can still be changed
             // while the preview is shown.
-            System.Drawing.Bitmap b = new System.Drawing.Bitmap(win.mdir + "\\templates\\" + listBox1.Items[listBox1.SelectedIndex].ToString() + ".jpg");
+            System.Drawing.Bitmap b = new System.Drawing.Bitmap((win.mdir + "\\templates\\" + listBox1.Items[listBox1.SelectedIndex].ToString() + ".jpg").Replace('\\', '/'));
             var bitmap = new System.Drawing.Bitmap(b, b.Width, b.Height);
             b.Dispose();
             splitContainer11.Panel1.BackgroundImage = bitmap;
@@ -195,7 +195,7 @@ namespace EMarketingHelper.Website.CreateWebsite
         /// </summary>
         public void reset_template_to_graphics()
         {
-            System.Drawing.Bitmap b = new System.Drawing.Bitmap(win.mdir + "\\templates\\" + listBox1.Items[listBox1.SelectedIndex].ToString() + ".jpg");
+            System.Drawing.Bitmap b = new System.Drawing.Bitmap((win.mdir + "\\templates\\" + listBox1.Items[listBox1.SelectedIndex].ToString() + ".jpg").Replace('\\', '/'));
             var bitmap = new System.Drawing.Bitmap(b, b.Width, b.Height);
             b.Dispose();
             splitContainer11.Panel1.BackgroundImage = bitmap;
