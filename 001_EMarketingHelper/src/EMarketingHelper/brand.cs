@@ -8,9 +8,8 @@ namespace EMarketingHelper
     /// The "Brandable Softwares" tool: its content is kept in one text box and travels with the project,
     /// with the about image and icon that SaveClass carries from win.mdir + "temp".
     /// </summary>
-    public class brand : UserControl
+    public class brand : uTextTool
     {
-        private TextBox textBox1;
         private Panel panel1;
         private Button button1;
         private Button button2;
@@ -20,34 +19,6 @@ namespace EMarketingHelper
         public brand()
         {
             InitializeComponent();
-        }
-
-        public void save(string file)
-        {
-            try
-            {
-                TextWriter tw = new StreamWriter(file);
-                tw.Write(textBox1.Text);
-                tw.Close();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.ToString());
-            }
-        }
-
-        public void load(string file)
-        {
-            try
-            {
-                TextReader tr = new StreamReader(file);
-                textBox1.Text = tr.ReadToEnd();
-                tr.Close();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.ToString());
-            }
         }
 
         private void button1_Click(object sender, EventArgs e)
@@ -70,7 +41,6 @@ namespace EMarketingHelper
 
         private void InitializeComponent()
         {
-            textBox1 = new TextBox();
             panel1 = new Panel();
             button1 = new Button();
             button2 = new Button();
@@ -78,14 +48,6 @@ namespace EMarketingHelper
             openFileDialog2 = new OpenFileDialog();
             panel1.SuspendLayout();
             this.SuspendLayout();
-            // 
-            // textBox1
-            // 
-            textBox1.Dock = DockStyle.Fill;
-            textBox1.Multiline = true;
-            textBox1.Name = "textBox1";
-            textBox1.ScrollBars = ScrollBars.Both;
-            textBox1.WordWrap = false;
             // 
             // panel1
             // 
@@ -121,10 +83,8 @@ namespace EMarketingHelper
             // 
             // brand
             // 
-            this.Controls.Add(textBox1);
             this.Controls.Add(panel1);
             this.Name = "brand";
-            this.Size = new System.Drawing.Size(776, 630);
             panel1.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -1,69 +1,9 @@
-using System;
-using System.IO;
-using System.Windows.Forms;
-
 namespace EMarketingHelper
 {
     /// <summary>
     /// The "W3C Test" tool: its content is kept in one text box and travels with the project.
     /// </summary>
-    public class uw3c : UserControl
+    public class uw3c : uTextTool
     {
-        private TextBox textBox1;
-
-        public uw3c()
-        {
-            InitializeComponent();
-        }
-
-        public void save(string file)
-        {
-            try
-            {
-                TextWriter tw = new StreamWriter(file);
-                tw.Write(textBox1.Text);
-                tw.Close();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.ToString());
-            }
-        }
-
-        public void load(string file)
-        {
-            try
-            {
-                TextReader tr = new StreamReader(file);
-                textBox1.Text = tr.ReadToEnd();
-                tr.Close();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.ToString());
-            }
-        }
-
-        private void InitializeComponent()
-        {
-            textBox1 = new TextBox();
-            this.SuspendLayout();
-            // 
-            // textBox1
-            // 
-            textBox1.Dock = DockStyle.Fill;
-            textBox1.Multiline = true;
-            textBox1.Name = "textBox1";
-            textBox1.ScrollBars = ScrollBars.Both;
-            textBox1.WordWrap = false;
-            // 
-            // uw3c
-            // 
-            this.Controls.Add(textBox1);
-            this.Name = "uw3c";
-            this.Size = new System.Drawing.Size(776, 630);
-            this.ResumeLayout(false);
-            this.PerformLayout();
-        }
     }
 }
