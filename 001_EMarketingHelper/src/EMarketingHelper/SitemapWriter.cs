@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 
 namespace EMarketingHelper
 {
@@ -83,6 +84,11 @@ namespace EMarketingHelper
             sw.WriteLine(EndLine);
             sw.Close();
             sw2.Close();
+
+            // the gzipped copy of the finished file, which the sitemap index points to
+            using (FileStream src = File.OpenRead(FileName))
+            using (GZipStream gz = new GZipStream(File.Create(FileName + ".gz"), CompressionMode.Compress))
+                src.CopyTo(gz);
         }
 
         // write URL
