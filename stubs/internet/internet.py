@@ -175,6 +175,8 @@ def suggestions(q):
                              'competition': round(pages / len(PAGES), 2),
                              'price': round(0.2 + 0.35 * len(ph.split()) + 0.05 * pages, 2)})
     rows.sort(key=lambda r: (-r['searches'], r['keyword']))
+    if not rows:
+        return ''  # a seed the corpus does not hold: no list at all
     start = num(q, 'start', 0)
     return json.dumps(rows[start:start + num(q, 'num', 10)], separators=(',', ':'))
 

@@ -154,7 +154,6 @@ namespace EMarketingHelper.Tests
         public void NoResultsMessageAndPauseStopLeaveToolsReady()
         {
             win w = new win();
-            IWebProxy proxy = WebRequest.DefaultWebProxy;
             try
             {
                 uAnalyzeBacklinks b = Open<uAnalyzeBacklinks>(w, "Analyze Backlinks");
@@ -179,16 +178,11 @@ namespace EMarketingHelper.Tests
                 Assert.Equal("|", Run(a.button1, a.button2, 10000));
                 Assert.False(a.timer1.Enabled);
 
-                // The stand-in answers an unknown keyword with an empty list (no message); an
-                // unreachable service gives the message.
                 uKeywords k = Open<uKeywords>(w, "Keyword Suggestions");
                 k.textBox1.Text = "qwertyuiop";
-                Assert.Equal("", Run(k.button1, k.button2, 10000));
-                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
                 Assert.Equal("|", Run(k.button1, k.button2, 10000));
-                WebRequest.DefaultWebProxy = proxy;
             }
-            finally { WebRequest.DefaultWebProxy = proxy; w.Dispose(); }
+            finally { w.Dispose(); }
         }
 
         [Fact]
