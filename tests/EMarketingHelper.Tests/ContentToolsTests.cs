@@ -49,6 +49,11 @@ namespace EMarketingHelper.Tests
                 Assert.Equal("http://www.brewmaster-guide.example/", FindLink(u.listView2, "brewing guides"));
                 Assert.NotEmpty(u.listView3.Items);
 
+                // A page whose meta keywords are empty.
+                u.textBox1.Text = "http://www.homebaker.example/";
+                Run(u.button1, "Start", 20000);
+                Assert.Equal("Problem : The Seo Keyword is not found in the Meta Keywords.\r\nThe Website has no meta keywords", u.textBox6.Text);
+
                 // A domain that is not in the corpus: no page, rank or contact.
                 u.textBox1.Text = "www.nowhere-at-all.example";
                 Run(u.button1, "Start", 20000);
