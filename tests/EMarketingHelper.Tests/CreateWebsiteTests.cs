@@ -51,14 +51,6 @@ namespace EMarketingHelper.Tests
             add.PerformClick();
         }
 
-        static string Picture(string name)
-        {
-            string f = Path.Combine(Path.GetTempPath(), name);
-            using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(4, 4))
-                b.Save(f, System.Drawing.Imaging.ImageFormat.Png);
-            return f;
-        }
-
         [Fact]
         public void FilledPagesMakeThePreviewAndTheGeneratedSite()
         {
@@ -71,7 +63,7 @@ namespace EMarketingHelper.Tests
                 u.tabControl1.SelectedIndex = 1;
                 u.sett.textBox3.Text = "Acme Widgets";
                 u.sett.textBox2.Text = "widgets, acme";
-                u.sett.setimage(Picture("me.png"));
+                u.sett.setimage(TestUtil.Picture("me.png"));
                 u.tabControl1.SelectedIndex = 2;
                 u.grap.panel1.BackColor = System.Drawing.Color.Red;
                 u.tabControl1.SelectedIndex = 3;
@@ -88,7 +80,7 @@ namespace EMarketingHelper.Tests
                 u.tabControl1.SelectedIndex = 8;
                 u.buy.textBox3.Text = "$47";
                 u.buy.textBox1.Text = "http://pay.example/acme";
-                u.buy.setbuy(Picture("buy.png"));
+                u.buy.setbuy(TestUtil.Picture("buy.png"));
                 u.tabControl1.SelectedIndex = 9;
                 u.clo.textBox2.Text = "(c) Acme";
 
@@ -205,9 +197,9 @@ namespace EMarketingHelper.Tests
                 Directory.CreateDirectory(Path.Combine(win.mdir, "temp", "tmp"));
                 u.tabControl1.SelectedIndex = 1;
                 u.sett.textBox3.Text = "Saved site";
-                u.sett.setimage(Picture("me.png"));
+                u.sett.setimage(TestUtil.Picture("me.png"));
                 u.tabControl1.SelectedIndex = 2;
-                u.grap.setheader(Picture("head.png"));
+                u.grap.setheader(TestUtil.Picture("head.png"));
                 u.grap.panel1.BackColor = System.Drawing.Color.Blue;
                 u.tabControl1.SelectedIndex = 3;
                 Edit(u.head.webBrowser2, "Sub line");
@@ -215,7 +207,7 @@ namespace EMarketingHelper.Tests
                 Add(u.feat.textBox6, u.feat.textBox7, u.feat.button3, "Bob", "Loved it");
                 u.tabControl1.SelectedIndex = 8;
                 u.buy.textBox3.Text = "19";
-                u.buy.setguar(Picture("g.png"));
+                u.buy.setguar(TestUtil.Picture("g.png"));
                 string file = Path.Combine(win.mdir, "temp", "tmp", "cw.cfg");
                 u.save(file);
 

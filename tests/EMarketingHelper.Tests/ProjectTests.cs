@@ -65,14 +65,6 @@ namespace EMarketingHelper.Tests
             return s.ToString();
         }
 
-        static string Picture(string name)
-        {
-            string f = Path.Combine(Path.GetTempPath(), name);
-            using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(4, 4))
-                b.Save(f, System.Drawing.Imaging.ImageFormat.Png);
-            return f;
-        }
-
         [Fact]
         public void ProjectWithEveryToolReopensTheSameTabs()
         {
@@ -111,7 +103,7 @@ namespace EMarketingHelper.Tests
                 for (int i = 1; i < u.tabControl1.TabCount; i++)
                     u.tabControl1.SelectedIndex = i;
                 u.sett.textBox3.Text = "Acme Widgets";
-                u.sett.setimage(Picture("emh-project-me.png"));
+                u.sett.setimage(TestUtil.Picture("emh-project-me.png"));
                 u.head.webBrowser1.DocumentText = "<HTML><BODY>Widgets that <b>last</b></BODY></HTML>";
                 u.feat.textBox4.Text = "Steel";
                 u.feat.textBox5.Text = "Never rusts";

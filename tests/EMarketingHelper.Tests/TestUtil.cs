@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -49,6 +50,17 @@ namespace EMarketingHelper.Tests
             try { step(); }
             finally { t.Stop(); t.Dispose(); }
             return closed;
+        }
+
+        /// <summary>
+        /// Writes a small PNG picture of the given name in the temp folder and returns its path.
+        /// </summary>
+        public static string Picture(string name)
+        {
+            string f = Path.Combine(Path.GetTempPath(), name);
+            using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(4, 4))
+                b.Save(f, System.Drawing.Imaging.ImageFormat.Png);
+            return f;
         }
     }
 }
