@@ -38,10 +38,12 @@ namespace Mono.WebKit
         }
 
         // Loads a new document and raises the load events in the order a browser does. They are
-        // raised at once, so the control's Document is there as soon as DocumentText is set.
+        // raised at once, so the control's Document is there as soon as DocumentText is set. As in
+        // a browser, each load makes a new document: handlers on the old one get no more events.
         internal void Show(string text, string u)
         {
             if (LoadStarted != null) LoadStarted(this, new LoadStartedEventArgs(u, ""));
+            doc = new Node(this, -1);
             html = text;
             url = u;
             if (LoadCommited != null) LoadCommited(this, new LoadCommitedEventArgs(u));

@@ -29,6 +29,8 @@ namespace EMarketingHelper.Tests
         {
             win w = new win();
             w.Show();
+            // The worker must fill the boxes on the form's thread.
+            Control.CheckForIllegalCrossThreadCalls = true;
             try
             {
                 uPageAnalysis u = Open<uPageAnalysis>(w, "Page Analysis");
@@ -49,6 +51,25 @@ namespace EMarketingHelper.Tests
                 Assert.Equal("http://www.brewmaster-guide.example/", FindLink(u.listView2, "brewing guides"));
                 Assert.NotEmpty(u.listView3.Items);
 
+                // Stopped at once: no box keeps a figure of the run before.
+                u.button1.PerformClick();
+                u.button1.PerformClick();
+                Assert.True(TestUtil.Pump(() => u.button1.Text == "Start" && u.button1.Enabled, 20000));
+                Assert.Equal("||", u.textBox3.Text + "|" + u.textBox17.Text + "|" + u.textBox18.Text);
+
+                // A keyword with a bracket is searched for as it is written.
+                u.textBox2.Text = "(green) tea";
+                Run(u.button1, "Start", 20000);
+                Assert.Equal("greenleaf tea - organic loose leaf tea", u.textBox13.Text);
+                Assert.StartsWith("Problem : The Seo Keyword should", u.textBox9.Text);
+                u.textBox2.Text = "green tea";
+
+                // An old page in capitals: its body is analysed all the same.
+                u.textBox1.Text = "http://www.homebaker.example/legacy.html";
+                Run(u.button1, "Start", 20000);
+                Assert.Equal("2", u.textBox9.Text);
+                Assert.Equal("home baker classics", u.textBox13.Text);
+
                 // A page whose meta keywords are empty.
                 u.textBox1.Text = "http://www.homebaker.example/";
                 Run(u.button1, "Start", 20000);
@@ -65,7 +86,11 @@ namespace EMarketingHelper.Tests
                 Assert.Equal("N/A", u.textBox13.Text);
                 Assert.Empty(u.listView3.Items);
             }
-            finally { w.Dispose(); }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+                w.Dispose();
+            }
         }
 
         static string FindLink(ListView lv, string text)
@@ -91,6 +116,12 @@ namespace EMarketingHelper.Tests
                 Assert.Equal("1", u.objectListView1.Items[0].SubItems[1].Text);
                 Assert.Equal("http://www.greenleaf-tea.example/shop/green-tea.html", u.objectListView1.Items[0].SubItems[2].Text);
                 Assert.Equal("Searched for 2 sentences. 50% of the article is Original", u.label2.Text);
+
+                // The search service cannot be reached: no piece counts as original.
+                using (new Offline("gapi.example"))
+                    Run(u.button1, "Detect", 20000);
+                Assert.Empty(u.objectListView1.Items);
+                Assert.Equal("Searched for 2 sentences. 0% of the article is Original. 2 searches failed", u.label2.Text);
             }
             finally { w.Dispose(); }
         }
@@ -110,17 +141,17 @@ namespace EMarketingHelper.Tests
                 Assert.Empty(u.objectListView1.Items);
                 Assert.Equal("Searched for 2 sentences. Your article is 100% original", u.label2.Text);
 
-                // Runs of 11 words start at words 1 to 3 (never at word 0); a short sentence goes whole.
+                // Runs of 11 words start at words 0 to 3; a short sentence goes whole.
                 u.comboBox1.SelectedIndex = 1;
                 Run(u.button1, "Detect", 20000);
-                Assert.Equal("Searched for 4 sentences. 25% of the article is Original", u.label2.Text);
+                Assert.Equal("Searched for 5 sentences. 40% of the article is Original", u.label2.Text);
                 Assert.Equal(new string[] { "green tea has a fresh and grassy taste with a sweet",
                     "sencha green tea has a fresh and grassy taste with a", "tea has a fresh and grassy taste with a sweet finish" },
                     u.objectListView1.Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text).OrderBy(t => t).ToArray());
 
                 u.comboBox1.SelectedIndex = 2;
                 Run(u.button1, "Detect", 20000);
-                Assert.Equal("Searched for 6 sentences. 17% of the article is Original", u.label2.Text);
+                Assert.Equal("Searched for 7 sentences. 29% of the article is Original", u.label2.Text);
                 Assert.Contains(u.objectListView1.Items.Cast<ListViewItem>(), i => i.SubItems[0].Text == "a fresh and grassy taste with a sweet finish");
 
                 // Nothing to search: the tool is ready again at once.
@@ -144,8 +175,8 @@ namespace EMarketingHelper.Tests
                 u.trackBar1.Value = 1;
                 u.comboBox1.SelectedIndex = 0;
                 Run(u.button1, "Clear", 20000);
-                // Two keywords, two sentences each (one more than asked), and no placeholder row left.
-                Assert.Equal(4, u.objectListView1.Items.Count);
+                // Two keywords, one sentence each as asked, and no placeholder row left.
+                Assert.Equal(2, u.objectListView1.Items.Count);
                 foreach (ListViewItem i in u.objectListView1.Items)
                 {
                     Assert.Contains(i.SubItems[1].Text, i.SubItems[0].Text.ToLower());
@@ -164,6 +195,21 @@ namespace EMarketingHelper.Tests
                 Assert.Equal("Warning|", closed);
                 Assert.Empty(u.objectListView1.Items);
                 Assert.False(u.button2.Enabled);
+
+                // A suggestion list cut off before its "]", with an object of one pair: the whole
+                // object still gives its keyword, the other is left out.
+                closed = TestUtil.CloseModals(delegate
+                {
+                    DownloadSentences.Download d = new DownloadSentences.Download(u);
+                    TestUtil.Pump(() => d.GetDone() == 1, 10000);
+                    d.finishDownload1(null, new System.ComponentModel.RunWorkerCompletedEventArgs(
+                        "[{\"searches\":34000,\"keyword\":\"green tea\"},{\"searches\":1000}", null, false));
+                    TestUtil.Pump(() => d.GetDone() == 1, 20000);
+                }, w);
+                Assert.Equal("Warning|", closed);
+                ListViewItem row = u.objectListView1.Items.Cast<ListViewItem>().Single();
+                Assert.Equal("green tea", row.SubItems[1].Text);
+                Assert.Contains("green tea", row.SubItems[0].Text.ToLower());
             }
             finally { w.Dispose(); }
         }
@@ -173,6 +219,8 @@ namespace EMarketingHelper.Tests
         {
             win w = new win();
             w.Show();
+            // The worker must read and write the boxes on the form's thread.
+            Control.CheckForIllegalCrossThreadCalls = true;
             try
             {
                 uTranslate u = Open<uTranslate>(w, "Translator");
@@ -182,7 +230,11 @@ namespace EMarketingHelper.Tests
                 Run(u.button1, "Translate", 20000);
                 Assert.Equal("Nous boire vert thé chaque matin.\n\n Le lait est froid.", u.richTextBox3.Text);
             }
-            finally { w.Dispose(); }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+                w.Dispose();
+            }
         }
 
         [Fact]
@@ -200,11 +252,11 @@ namespace EMarketingHelper.Tests
                 Run(u.button1, "Translate", 20000);
                 Assert.Equal(string.Concat(Enumerable.Repeat("Wir trinken grün Tee jeden Morgen. ", 60)), u.richTextBox3.Text);
 
-                // No space to cut at: the error is shown and the tool is ready again.
-                u.richTextBox1.Text = new string('x', 2000);
+                // No space to cut at, then a space right at a cut: the pieces are the full 1,800.
+                u.richTextBox1.Text = new string('x', 2000) + " " + new string('x', 2000);
                 string closed = TestUtil.CloseModals(() => Run(u.button1, "Translate", 20000), w);
-                Assert.NotEqual("", closed);
-                Assert.Equal("", u.richTextBox3.Text);
+                Assert.Equal("", closed);
+                Assert.Equal(u.richTextBox1.Text, u.richTextBox3.Text);
             }
             finally { w.Dispose(); }
         }
@@ -224,6 +276,9 @@ namespace EMarketingHelper.Tests
                 + "<input name=\"phone\" value=\"\"><input name=\"address\" value=\"8 Street\"><input name=\"city\" value=\"Oslo\">"
                 + "<input name=\"region\" value=\"\"><input name=\"postalcode\" value=\"0150\"><input name=\"country\" value=\"Norway\">";
             Assert.Equal("Owner :Ann\r\nEmail :a@b.example\r\nCountry: Norway City: Oslo Postal code: 0150 Address: 8 Street", d.Alexa(all));
+            // A field the page lacks is left out; the others stay.
+            Assert.Equal("Owner :Ann\r\nEmail :a@b.example\r\nCountry: Norway City: Oslo Address: 8 Street",
+                d.Alexa(all.Replace("<input name=\"postalcode\" value=\"0150\">", "")));
             Assert.Equal("No Contact Information is available.", d.Alexa(all.Replace("Ann", "").Replace("a@b.example", "")
                 .Replace("8 Street", "").Replace("Oslo", "").Replace("0150", "").Replace("Norway", "")));
         }

@@ -70,6 +70,9 @@ namespace EMarketingHelper.Tests
                 Edit(u.head.webBrowser1, "Widgets that <b>last</b>");
                 Assert.Equal("<HTML><BODY>Widgets that <b>last</b></BODY></HTML>", u.head.webBrowser1.DocumentText);
                 Edit(u.head.webBrowser1, "Widgets that <b>last forever</b>");
+                u.tabControl1.SelectedIndex = 5;
+                Edit(u.bene.webBrowser1, "Made for you");
+                Edit(u.bene.webBrowser1, "Made for busy people");
                 u.tabControl1.SelectedIndex = 6;
                 Add(u.feat.textBox4, u.feat.textBox5, u.feat.button1, "Steel", "Never rusts");
                 Add(u.feat.textBox4, u.feat.textBox5, u.feat.button1, "Cheap", "Costs little");
@@ -90,6 +93,7 @@ namespace EMarketingHelper.Tests
                 Assert.Contains("content=\"widgets, acme\"", page);
                 Assert.Contains("bgcolor=\"Red\"", page);
                 Assert.Contains("Widgets that <b>last forever</b>", page);
+                Assert.Contains("Made for busy people", page);
                 Assert.Contains("Steel: </u></b>Never rusts", page);
                 Assert.DoesNotContain("Cheap", page);
                 Assert.Contains("Guide: </u></b><br>A free guide", page);
@@ -131,11 +135,15 @@ namespace EMarketingHelper.Tests
                 Assert.Equal("text", u.str("\r\n<P>text</P>"));
                 Assert.Equal("a<P>b", u.str("a</P><P>b"));
                 Assert.Equal("plain", u.str("plain"));
+                Assert.Equal("a<P>b", u.str("a<P>b"));
                 Assert.Equal("", u.str(""));
 
                 Assert.Equal("47", uCreateWebsite.getno("$47.00"));
                 Assert.Equal("1", uCreateWebsite.getno("$1,299"));
                 Assert.Equal("", uCreateWebsite.getno("free"));
+
+                // A template page made on its own, without a website creator.
+                new ucwTemplate().Dispose();
             }
             finally { w.Dispose(); }
         }

@@ -82,6 +82,8 @@ namespace EMarketingHelper.Tests
                 Assert.True(TestUtil.Pump(() => label9.Text == "3 of 3 sent", 20000), label9.Text);
                 Assert.Equal("Start", u.button1.Text);
                 Assert.Equal(3, u.progressBar1.Value);
+                // The next run's CSV file can be chosen.
+                Assert.True(((Button)F(u, "button4")).Enabled);
 
                 ListView list = (ListView)F(u, "objectListView1");
                 Assert.Equal(new[] { "jane@a.example", "bob@b.example", "carl@c.example" },
@@ -151,6 +153,35 @@ namespace EMarketingHelper.Tests
                 Assert.Equal("Start", u.button1.Text);
             }
             finally { w.Dispose(); }
+        }
+
+        [Fact]
+        public void SettingsFileHidesThePasswordAndGivesTheBodyBackOnce()
+        {
+            string file = Path.GetTempFileName();
+            win w = new win();
+            w.Show();
+            try
+            {
+                uEmailer u = Open(w, "Settings");
+                TextBox body = (TextBox)F(u, "txtbody");
+                body.Text = "Hello\r\n\r\nBest regards";
+                u.save(file);
+                Assert.DoesNotContain("secret", File.ReadAllText(file));
+
+                // Loaded over a filled box, twice: the body as saved, the password back.
+                body.Text = "Draft";
+                ((TextBox)F(u, "txtpswd")).Text = "";
+                u.load(file);
+                u.load(file);
+                Assert.Equal("Hello\r\n\r\nBest regards", body.Text);
+                Assert.Equal("secret", ((TextBox)F(u, "txtpswd")).Text);
+            }
+            finally
+            {
+                w.Dispose();
+                File.Delete(file);
+            }
         }
 
         [Fact]

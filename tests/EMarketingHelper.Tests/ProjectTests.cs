@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using BrightIdeasSoftware;
@@ -24,7 +25,12 @@ namespace EMarketingHelper.Tests
                 else if (k is TextBox) k.Text = ((TextBox)k).Multiline ? v + "\r\nline 2" : v;
                 else if (k is ComboBox) ((ComboBox)k).SelectedIndex = ((ComboBox)k).Items.Count - 1;
                 else if (k is NumericUpDown) ((NumericUpDown)k).Value = ((NumericUpDown)k).Minimum + 1;
-                else if (k is TrackBar) ((TrackBar)k).Value = ((TrackBar)k).Maximum;
+                else if (k is TrackBar)
+                {
+                    // As a user's drag does: the value, then the Scroll event.
+                    ((TrackBar)k).Value = ((TrackBar)k).Maximum;
+                    typeof(TrackBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(k, new object[] { EventArgs.Empty });
+                }
                 else if (k is CheckBox) ((CheckBox)k).Checked = !((CheckBox)k).Checked;
                 else if (k is ListView && !(k is ObjectListView))
                 {
@@ -37,14 +43,13 @@ namespace EMarketingHelper.Tests
             }
         }
 
-        // What a tool shows: the value of each control below c, depth first. Text is compared
-        // without trailing line breaks: Email Sender gives its body back with one more.
+        // What a tool shows: the value of each control below c, depth first.
         static void Show(Control c, StringBuilder s)
         {
             foreach (Control k in c.Controls)
             {
                 s.Append("\n" + k.Name + "=");
-                if (k is TextBoxBase || k is Label) s.Append(k.Text.Replace("\r\n", "\n").TrimEnd());
+                if (k is TextBoxBase || k is Label) s.Append(k.Text.Replace("\r\n", "\n"));
                 else if (k is ComboBox) s.Append(((ComboBox)k).SelectedIndex);
                 else if (k is NumericUpDown) s.Append(((NumericUpDown)k).Value);
                 else if (k is TrackBar) s.Append(((TrackBar)k).Value);

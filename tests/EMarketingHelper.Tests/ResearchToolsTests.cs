@@ -181,6 +181,52 @@ namespace EMarketingHelper.Tests
                 uKeywords k = Open<uKeywords>(w, "Keyword Suggestions");
                 k.textBox1.Text = "qwertyuiop";
                 Assert.Equal("|", Run(k.button1, k.button2, 10000));
+
+                // A suggestion list cut off before its "]", whose object lacks the price pair:
+                // no row, and the tool is ready at once.
+                string closed = TestUtil.CloseModals(delegate
+                {
+                    k.button1.PerformClick();
+                    DownloadKeywords.Download d = (DownloadKeywords.Download)typeof(uKeywords)
+                        .GetField("download", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(k);
+                    d.finishDownload1(null, new System.ComponentModel.RunWorkerCompletedEventArgs(
+                        "[{\"searches\":34000,\"keyword\":\"green tea\",\"competition\":0.33}", null, false));
+                    Assert.True(Idle(k.button1, k.button2));
+                    Assert.Equal(1, d.GetDone());
+                    Assert.Empty(k.objectListView1.Items);
+                    TestUtil.Pump(() => false, 1000);
+                }, w);
+                Assert.Equal("|", closed);
+            }
+            finally { w.Dispose(); }
+        }
+
+        [Fact]
+        public void FailedSearchesEndEachRunWithTheToolReady()
+        {
+            win w = new win();
+            try
+            {
+                using (new Offline("gapi.example", "www.google.com"))
+                {
+                    // The Google count fails for every keyword: N/A there, the other engines' counts.
+                    uKeywords k = Open<uKeywords>(w, "Keyword Suggestions");
+                    k.textBox1.Text = "green tea";
+                    k.numericUpDown1.Value = 20;
+                    Assert.Equal("", Run(k.button1, k.button2, 30000));
+                    Assert.Equal("N/A|11|11|5|", Cells(Rows(k.objectListView1, 1)["green tea"], 4, 5, 6, 7));
+
+                    // The search page fails: the no-results message, and nothing listed.
+                    uAnalyzeBacklinks b = Open<uAnalyzeBacklinks>(w, "Analyze Backlinks");
+                    b.textBox1.Text = "greenleaf-tea.example";
+                    Assert.Equal("|", Run(b.button1, b.button2, 10000));
+                    Assert.Empty(b.objectListView1.Items);
+
+                    uFindAffiliates a = Open<uFindAffiliates>(w, "Find Affiliates");
+                    a.textBox1.Text = "green tea";
+                    Assert.Equal("|", Run(a.button1, a.button2, 10000));
+                    Assert.Empty(a.objectListView1.Items);
+                }
             }
             finally { w.Dispose(); }
         }

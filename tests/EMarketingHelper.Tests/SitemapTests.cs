@@ -109,11 +109,14 @@ namespace EMarketingHelper.Tests
             // each written address is listed once
             Assert.Equal(pages, Rows(u));
 
-            // Save/Open Project keeps the inputs and the list.
+            // Save/Open Project keeps the inputs and the list; the proxy password only encrypted.
             string cfg = Path.Combine(dir, "1.cfg");
+            u.textBox14.Text = "proxy-secret";
             u.save(cfg);
+            Assert.DoesNotContain("proxy-secret", File.ReadAllText(cfg));
             new cTabType("Sitemap Generator", main, cfg);
             uSitemapGenerator v = (uSitemapGenerator)main.cTab.TabPages[main.cTab.TabPages.Count - 1].Controls[0];
+            Assert.Equal("proxy-secret", v.textBox14.Text);
             Assert.Equal(map, v.textBox2.Text);
             Assert.Equal("2024-03-04", v.textBox6.Text);
             Assert.Equal(50, v.numericUpDown1.Value);

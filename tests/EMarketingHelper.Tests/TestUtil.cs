@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -62,5 +63,30 @@ namespace EMarketingHelper.Tests
                 b.Save(f, System.Drawing.Imaging.ImageFormat.Png);
             return f;
         }
+    }
+
+    /// <summary>
+    /// While it is in use, requests to the given hosts fail as on a network error; the others
+    /// still reach the internet stand-in.
+    /// </summary>
+    sealed class Offline : IWebProxy, IDisposable
+    {
+        readonly IWebProxy before = WebRequest.DefaultWebProxy;
+        readonly string[] hosts;
+
+        public Offline(params string[] hosts)
+        {
+            this.hosts = hosts;
+            WebRequest.DefaultWebProxy = this;
+        }
+
+        public Uri GetProxy(Uri u)
+        {
+            return Array.IndexOf(hosts, u.Host) >= 0 ? new Uri("http://127.0.0.1:1/") : before.GetProxy(u);
+        }
+
+        public bool IsBypassed(Uri u) { return false; }
+        public ICredentials Credentials { get; set; }
+        public void Dispose() { WebRequest.DefaultWebProxy = before; }
     }
 }

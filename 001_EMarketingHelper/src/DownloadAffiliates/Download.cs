@@ -59,13 +59,14 @@ namespace DownloadAffiliates
             language = lang.Substring(1, lang.IndexOf(")") - 1);
             if (type == 1)
             {
-                keyw = keyword.Replace(" ", "+");
+                keyw = Uri.EscapeDataString(keyword).Replace("%20", "+");
             }
             else
             {
                 // Any type other than 1 wraps the keyword in URL-encoded double quotes for an
-                // exact-phrase query, e.g. "red shoes" becomes %22red+shoes%22.
-                keyw = "%22" + keyword.Replace(" ", "+") + "%22";
+                // exact-phrase query, e.g. "red shoes" becomes %22red+shoes%22; other reserved
+                // characters are encoded too.
+                keyw = "%22" + Uri.EscapeDataString(keyword).Replace("%20", "+") + "%22";
             }
             // Starts the first search page right away; the constructor returns before any results
             // exist.
@@ -236,9 +237,8 @@ namespace DownloadAffiliates
             {
                 if (search == 0)
                 {
-                    // Group 1 must capture the host followed by a "/", because the loop below cuts
-                    // group 1 at its first "/". Only the Google pattern has a group 2; the others
-                    // leave _list2 entries empty.
+                    // Group 1 captures the host, which the loop below cuts at its first "/". Only
+                    // the Google pattern has a group 2; the others leave _list2 entries empty.
                     pattern = "(?:class=r><a href=" + '\u0022' + "http://)(?:www.)*(.*?)(?:/)*(?:>)(.*?)(?:</a>)";
                 }
                 else if (search == 1)
@@ -259,12 +259,13 @@ namespace DownloadAffiliates
                 // or when stop is set.
                 for (int i = 0; i < matches2.Count && _list.Count < mainaf.upDownResults() && !stop; i++)
                 {
-                    // A group 1 value with no "/" makes IndexOf return -1 and Substring throw; the
-                    // outer catch then drops the whole page silently.
-                    if (!_list.Contains(matches2[i].Groups[1].Value.Substring(0, matches2[i].Groups[1].Value.IndexOf("/"))))
+                    // The host is group 1 up to its first "/", or the whole of it when it has none.
+                    string host = matches2[i].Groups[1].Value;
+                    if (host.IndexOf("/") != -1) host = host.Substring(0, host.IndexOf("/"));
+                    if (!_list.Contains(host))
                     {
                         _list2.Add(StripHTML(matches2[i].Groups[2].Value));
-                        _list.Add(matches2[i].Groups[1].Value.Substring(0, matches2[i].Groups[1].Value.IndexOf("/")));
+                        _list.Add(host);
                     }
                 }
                 // z2 keeps the previous count so another page is fetched only when the last page
@@ -454,8 +455,7 @@ namespace DownloadAffiliates
         /// <summary>
         /// Runs on a pool thread: optionally lets the user pick a marketplace product as the
         /// keyword, then downloads one result page from the selected engine into e.Result. On any
-        /// exception e.Result stays null, and finishDownload1's regex then throws into its own
-        /// empty catch.
+        /// exception e.Result is empty, as for a page without results.
         /// </summary>
         public void startDownload1(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
@@ -568,7 +568,11 @@ namespace DownloadAffiliates
                 inSt.Close();
                 e.Result = text;
             }
-            catch (Exception) { }
+            catch (Exception)
+            {
+                // A failed search page counts as a page without results.
+                e.Result = "";
+            }
         }
         #endregion
 
@@ -661,7 +665,7 @@ namespace DownloadAffiliates
 
                 // replace special characters:
                 result = System.Text.RegularExpressions.Regex.Replace(result,
-                         @" ", " ",
+                         @"&nbsp;", " ",
                          System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                 result = System.Text.RegularExpressions.Regex.Replace(result,

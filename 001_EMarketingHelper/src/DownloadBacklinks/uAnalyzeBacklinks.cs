@@ -463,13 +463,18 @@ namespace DownloadBacklinks
                     // Setting stop and throwing lets the catch and finally skip the remaining
                     // downloads while still returning the WorkerSend as the result.
                     if (check()) { stop = true; throw new WebException(); }
-                    int oo = exists(webname);//(-1 pentru nu exista)
-                    if (oo != -1)
+                    int oo = -1;
+                    // The list is read on the form's thread, where rows are added.
+                    mainaf.Invoke(new MethodInvoker(delegate
                     {
-                        original.AlexaRank = mainaf.objectListView1.Items[oo].SubItems[3].Text;
-                        original.AlexaDetails = mainaf.objectListView1.Items[oo].SubItems[4].Text;
-                    }
-                    else
+                        oo = exists(webname);//(-1 pentru nu exista)
+                        if (oo != -1)
+                        {
+                            original.AlexaRank = mainaf.objectListView1.Items[oo].SubItems[3].Text;
+                            original.AlexaDetails = mainaf.objectListView1.Items[oo].SubItems[4].Text;
+                        }
+                    }));
+                    if (oo == -1)
                     {
                         adresa = "http://www.alexa.com/siteinfo/" + webname.Replace("http://", "").Replace("www.", "");
 
@@ -622,7 +627,11 @@ namespace DownloadBacklinks
                 s.Close();
                 e.Result = page;
             }
-            catch (Exception ex) { }
+            catch (Exception ex)
+            {
+                // A failed search page counts as a page without results.
+                e.Result = "";
+            }
         }
     }
 }

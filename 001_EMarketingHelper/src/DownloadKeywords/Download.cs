@@ -118,11 +118,12 @@ namespace DownloadKeywords
                 // any error.
                 if (connect.Contains("["))
                 {
-                    // Keeps the text between the first '[' and the first ']' after it. Each {...}
-                    // object is then split into "name":value pairs, so {"a":"x","b":12} gives (a,
-                    // x) and (b, 12).
+                    // Keeps the text between the first '[' and the first ']' after it, or the end
+                    // when there is none. Each {...} object is then split into "name":value pairs,
+                    // so {"a":"x","b":12} gives (a, x) and (b, 12).
                     connect = connect.Substring(connect.IndexOf("[") + 1, connect.Length - connect.IndexOf("[") - 1);
-                    connect = connect.Remove(connect.IndexOf("]"), connect.Length - connect.IndexOf("]"));
+                    if (connect.IndexOf("]") != -1)
+                        connect = connect.Remove(connect.IndexOf("]"), connect.Length - connect.IndexOf("]"));
 
                     Regex reg = new Regex(@"(?<=\{)[^}]*");
                     Regex reg2 = new Regex(("\"([^\"]*)\":(?:\")?([^,\"]*)"));
@@ -134,9 +135,10 @@ namespace DownloadKeywords
                     {
                         mce = reg2.Matches(strs.Groups[0].Value);
                         // Pairs are taken by position, not by name: pair 1, pair 3 and pair 0.
-                        // Each object therefore needs at least four pairs in that order. The first
-                        // argument is the 1-based row number.
-                        _items.Add(mainaf.addInList((_items.Count + 1).ToString(), mce[1].Groups[2].Value, mce[3].Groups[2].Value, mce[0].Groups[2].Value, "", "", "", ""));
+                        // An object with fewer than four pairs is skipped. The first argument is
+                        // the 1-based row number.
+                        if (mce.Count >= 4)
+                            _items.Add(mainaf.addInList((_items.Count + 1).ToString(), mce[1].Groups[2].Value, mce[3].Groups[2].Value, mce[0].Groups[2].Value, "", "", "", ""));
                     }
 
                     total = _items.Count;
@@ -248,10 +250,17 @@ namespace DownloadKeywords
             WorkerSend args = e.Argument as WorkerSend;
             string webAdress = "";
             //Google
-            SearchResults b3 = Searcher.Search(SearchType.Web, "\"" + args.GetWeb() + "\"");
-            // 3L makes the product at least long, so a large estimate does not wrap as int.
-            // Example: 1234567 gives "3,703,701".
-            args.goo = addcomma((b3.EstimatedResultCount * 3L).ToString());
+            try
+            {
+                SearchResults b3 = Searcher.Search(SearchType.Web, "\"" + args.GetWeb() + "\"");
+                // 3L makes the product at least long, so a large estimate does not wrap as int.
+                // Example: 1234567 gives "3,703,701".
+                args.goo = addcomma((b3.EstimatedResultCount * 3L).ToString());
+            }
+            catch (Exception)
+            {
+                // A failed search leaves goo at N/A; the other engines are still asked.
+            }
             WebClient wb = new WebClient();
             StreamReader su = null;
             Stream datars = null;
@@ -362,7 +371,7 @@ namespace DownloadKeywords
                 string webAddress = "";
                 mainaf.SetProgressPercent(50);
                 // number sets how many suggestions are requested.
-                webAddress = "http://google.com/sktool/api/suggestions?start=0&source=combined&sort=traffic&desc=true&num=" + number.ToString() + "&q=" + keyw;
+                webAddress = "http://google.com/sktool/api/suggestions?start=0&source=combined&sort=traffic&desc=true&num=" + number.ToString() + "&q=" + Uri.EscapeDataString(keyw);
                 WebClient wb = new WebClient();
                 Stream datars = wb.OpenRead(webAddress);
                 if (datars != null)

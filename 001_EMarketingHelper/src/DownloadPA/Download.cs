@@ -47,10 +47,10 @@ namespace DownloadPA
                  result = Regex.Replace(result,
                           @"(<( )*(/)( )*head( )*>)","</head>",
                           RegexOptions.IgnoreCase);
-                 // This step and the script and style steps below use greedy ".*", so everything
-                 // from the first opening tag to the last closing tag is removed in one match. The
-                 // text is on a single line at this point, because the \r and \n were replaced
-                 // above.
+                 // This step and the script step below use greedy ".*", so everything from the
+                 // first opening tag to the last closing tag is removed in one match; the style
+                 // step is lazy, so text between two style blocks stays. The text is on a single
+                 // line at this point, because the \r and \n were replaced above.
                  result = Regex.Replace(result,
                           "(<head>).*(</head>)",string.Empty,
                           RegexOptions.IgnoreCase);
@@ -74,7 +74,7 @@ namespace DownloadPA
                           @"(<( )*(/)( )*style( )*>)","</style>",
                           RegexOptions.IgnoreCase);
                  result = Regex.Replace(result,
-                          "(<style>).*(</style>)",string.Empty,
+                          "(<style>).*?(</style>)",string.Empty,
                           RegexOptions.IgnoreCase);
 
                  // insert tabs in spaces of <td> tags
@@ -110,7 +110,7 @@ namespace DownloadPA
 
                  // replace special characters:
                  result = Regex.Replace(result,
-                          @" "," ",
+                          @"&nbsp;"," ",
                           RegexOptions.IgnoreCase);
 
                  result = Regex.Replace(result,
@@ -212,6 +212,8 @@ namespace DownloadPA
             mainaf.textBox14.Text = "";
             mainaf.textBox15.Text = "";
             mainaf.textBox16.Text = "";
+            mainaf.textBox17.Text = "";
+            mainaf.textBox18.Text = "";
             mainaf.listView1.Items.Clear();
             mainaf.listView2.Items.Clear();
             mainaf.listView3.Items.Clear();
@@ -231,6 +233,14 @@ namespace DownloadPA
             mainaf.SetProgressPercent(pr);
             if (mainaf.stop) { return 1; }
             return 0;
+        }
+
+        /// <summary>
+        /// The worker fills the form's boxes through this, so each is set on the form's thread.
+        /// </summary>
+        private void SetText(TextBox box, string text)
+        {
+            mainaf.Invoke(new MethodInvoker(delegate { box.Text = text; }));
         }
 
         public string AlexaRank(string line)
@@ -316,30 +326,28 @@ namespace DownloadPA
             pettern = "(?:address" + @"""" + @" value=" + @"""" + ")(.*?)(?:" + @"""" + ")";
             reg = new Regex(pettern);
             matches = reg.Matches(line);
-            // Unlike owner, email and phone, these lookups index matches[0] without checking the
-            // count. When a field is absent this throws, and the caller then shows the no-contact
-            // message instead of the fields already found.
-            address = matches[0].Groups[1].Value;
+            // A field that is absent stays empty and is left out of the address line.
+            if (matches.Count != 0) address = matches[0].Groups[1].Value;
 
             pettern = "(?:city" + @"""" + @" value=" + @"""" + ")(.*?)(?:" + @"""" + ")";
             reg = new Regex(pettern);
             matches = reg.Matches(line);
-            city = matches[0].Groups[1].Value;
+            if (matches.Count != 0) city = matches[0].Groups[1].Value;
 
             pettern = "(?:region" + @"""" + @" value=" + @"""" + ")(.*?)(?:" + @"""" + ")";
             reg = new Regex(pettern);
             matches = reg.Matches(line);
-            region = matches[0].Groups[1].Value;
+            if (matches.Count != 0) region = matches[0].Groups[1].Value;
 
             pettern = "(?:postalcode" + @"""" + @" value=" + @"""" + ")(.*?)(?:" + @"""" + ")";
             reg = new Regex(pettern);
             matches = reg.Matches(line);
-            postalcode = matches[0].Groups[1].Value;
+            if (matches.Count != 0) postalcode = matches[0].Groups[1].Value;
 
             pettern = "(?:country" + @"""" + @" value=" + @"""" + ")(.*?)(?:" + @"""" + ")";
             reg = new Regex(pettern);
             matches = reg.Matches(line);
-            country = matches[0].Groups[1].Value;
+            if (matches.Count != 0) country = matches[0].Groups[1].Value;
 
             if (country != "") all = all + "Country: " + country;
             if (region != "") all = all + " State: " + region;
@@ -385,8 +393,7 @@ namespace DownloadPA
         {
             try
             {
-                // done_ is set to 0 while the worker runs. Nothing shown here sets it back to 1
-                // when the work completes; only the constructor and ReDownload do.
+                // done_ is 0 while the worker runs; finishDownload2 sets it back to 1.
                 done_ = 0;
                 BackgroundWorker bw = new BackgroundWorker();
                 bw.DoWork += new DoWorkEventHandler(startDownload2);
@@ -404,6 +411,7 @@ namespace DownloadPA
         /// </summary>
         public void finishDownload2(object sender, RunWorkerCompletedEventArgs e)
         {
+            done_ = 1;
             mainaf.ResetProgressPercent();
             mainaf.button1.Text = "Start";
             mainaf.button1.Image = EMarketingHelper.Properties.Resources.play;
@@ -411,7 +419,8 @@ namespace DownloadPA
             mainaf.stop = false;
         }
         /// <summary>
-        /// This runs on the worker thread, and it writes directly to the form's controls.
+        /// This runs on the worker thread; it writes to the form's controls through SetText and
+        /// Invoke.
         /// </summary>
         public void startDownload2(object sender, DoWorkEventArgs e)
         {
@@ -422,11 +431,11 @@ namespace DownloadPA
 
             try
             {
-                mainaf.textBox3.Text = GooglePageRank.MyPR(website).ToString();
+                SetText(mainaf.textBox3, GooglePageRank.MyPR(website).ToString());
             }
             catch (Exception)
             {
-                mainaf.textBox3.Text = "N/A";
+                SetText(mainaf.textBox3, "N/A");
             }
             StreamReader sr;
             string line;
@@ -447,14 +456,14 @@ namespace DownloadPA
                         {
                             linea += line;
                         }
-                        mainaf.textBox17.Text = AlexaRank(linea);
-                        mainaf.textBox18.Text = AlexaOnline(linea);
+                        SetText(mainaf.textBox17, AlexaRank(linea));
+                        SetText(mainaf.textBox18, AlexaOnline(linea));
                     }
                     catch (System.Exception)
                     {
                         // A parse failure on the rank page writes the contact box, not the rank
                         // boxes, so the rank boxes stay blank.
-                        mainaf.textBox4.Text = "No Contact Information is available.";
+                        SetText(mainaf.textBox4, "No Contact Information is available.");
                     }
                     // Close and clean up the StreamReader
                     sr.Close(); strm.Close();
@@ -462,7 +471,7 @@ namespace DownloadPA
             }
             catch (Exception)
             {
-                mainaf.textBox4.Text = "No Contact Information is available.";
+                SetText(mainaf.textBox4, "No Contact Information is available.");
             }
 
             try
@@ -480,11 +489,11 @@ namespace DownloadPA
                         {
                             linea += line;
                         }
-                        mainaf.textBox4.Text = Alexa(linea);
+                        SetText(mainaf.textBox4, Alexa(linea));
                     }
                     catch (System.Exception)
                     {
-                        mainaf.textBox4.Text = "No Contact Information is available.";
+                        SetText(mainaf.textBox4, "No Contact Information is available.");
                     }
                     // Close and clean up the StreamReader
                     sr.Close(); strm.Close();
@@ -492,24 +501,24 @@ namespace DownloadPA
             }
             catch (Exception)
             {
-                mainaf.textBox4.Text = "No Contact Information is available.";
+                SetText(mainaf.textBox4, "No Contact Information is available.");
             }
 
             try
             {
                 if (vstop(80) == 1) { return; }
                 System.Net.IPAddress[] IPs =
-                        System.Net.Dns.GetHostAddresses(website.Replace("http://",""));
+                        System.Net.Dns.GetHostAddresses(website.Replace("http://","").Split('/')[0]);
                 foreach (System.Net.IPAddress IP in IPs)
                 {
                     // Each address overwrites the one before it.
-                    mainaf.textBox5.Text = IP.ToString();
+                    SetText(mainaf.textBox5, IP.ToString());
                 }
 
             }
             catch (Exception)
             {
-                mainaf.textBox5.Text = "Ip Address Not Found";
+                SetText(mainaf.textBox5, "Ip Address Not Found");
             }
 
             string metakeywords;
@@ -533,29 +542,28 @@ namespace DownloadPA
 
                 pattern = "(?:name=" + @"""" + "keywords" + @"""" + " content=" + @"""" + ")(.*?)(?:" + @"""" + ")";
                 Regex reg = new Regex(pattern);
-                // The page is lowercased before matching, so the keyword test with IndexOf(seo) is
-                // case-sensitive against lowercase text. A keyword containing capitals is
-                // therefore reported as missing.
+                // The page is lowercased before matching, so the keyword is lowercased for the
+                // IndexOf tests too.
                 MatchCollection matches = reg.Matches(linea.ToLower());
 
                 if (matches.Count != 0)
                 {
-                    if (matches[0].Groups[1].Value.IndexOf(seo) == -1)
+                    if (matches[0].Groups[1].Value.IndexOf(seo.ToLower()) == -1)
                     {
                         metakeywords = "Problem : The Seo Keyword is not found in the Meta Keywords.";
                     }
                     if (matches[0].Groups[1].Value == "")
                     {
-                        mainaf.textBox6.Text = metakeywords + "\r\n" + "The Website has no meta keywords";
+                        SetText(mainaf.textBox6, metakeywords + "\r\n" + "The Website has no meta keywords");
                     }
                     else
                     {
-                        mainaf.textBox6.Text = metakeywords + "\r\n" + "Keywords : " + StripHTML(matches[0].Groups[1].Value);
+                        SetText(mainaf.textBox6, metakeywords + "\r\n" + "Keywords : " + StripHTML(matches[0].Groups[1].Value));
                     }
                 }
                 else
                 {
-                    mainaf.textBox6.Text = "Problem : The Seo Keyword is not found in the Meta Keywords.\r\nKeywords : N/A";
+                    SetText(mainaf.textBox6, "Problem : The Seo Keyword is not found in the Meta Keywords.\r\nKeywords : N/A");
                 }
 
                 pattern = "(?:name=" + @"""" + "description" + @"""" + " content=" + @"""" + ")(.*?)(?:" + @"""" + ")";
@@ -565,38 +573,36 @@ namespace DownloadPA
                 {
                     if (matches[0].Groups[1].Value != "")
                     {
-                        // metakeywords may still hold the keywords problem message from above, so
-                        // a page whose description has the keyword can still show the keywords
-                        // problem.
-                        if (matches[0].Groups[1].Value.IndexOf(seo) == -1)
+                        // metakeywords is cleared first, so only the description's own problem
+                        // shows.
+                        metakeywords = "";
+                        if (matches[0].Groups[1].Value.IndexOf(seo.ToLower()) == -1)
                         {
                             metakeywords = "Problem : The Seo Keyword is not found in the Meta Description.";
                         }
-                        mainaf.textBox7.Text = metakeywords + "\r\n" + "Description : " + StripHTML(matches[0].Groups[1].Value);
+                        SetText(mainaf.textBox7, metakeywords + "\r\n" + "Description : " + StripHTML(matches[0].Groups[1].Value));
                     }
                 }
 
-                // Only text from the first "<body" onward is analysed; if the page has no
-                // lowercase "<body", IndexOf returns -1, Substring throws, and the catch below
-                // replaces every on-page result with "N/A". Scripts are removed here with a lazy
-                // match before StripHTML runs its own greedy pass.
-                tagtext = Regex.Replace(linea.Substring(linea.IndexOf("<body")),
+                // Only text from the first "<body" onward, in any case, is analysed; a page
+                // without one is analysed whole. Scripts are removed here with a lazy match
+                // before StripHTML runs its own greedy pass.
+                tagtext = Regex.Replace(linea.Substring(Math.Max(linea.IndexOf("<body", StringComparison.OrdinalIgnoreCase), 0)),
                          @"(<script).*?(</script>)", string.Empty);
                 tagtext = StripHTML(tagtext);
 
                 // The word count is the number of single spaces in the stripped text, so it is an
                 // approximation.
-                mainaf.textBox8.Text = Regex.Matches(tagtext, " ").Count.ToString();
-                // seo is used as a regex pattern, so its special characters are not matched
-                // literally. The keyword search is case-sensitive here, because tagtext is not
-                // lowercased.
-                if (Regex.Matches(tagtext, seo).Count != 0)
+                SetText(mainaf.textBox8, Regex.Matches(tagtext, " ").Count.ToString());
+                // seo is escaped, so its special characters are matched literally. The keyword
+                // search is case-sensitive here, because tagtext is not lowercased.
+                if (Regex.Matches(tagtext, Regex.Escape(seo)).Count != 0)
                 {
-                    mainaf.textBox9.Text = Regex.Matches(tagtext, seo).Count.ToString();
+                    SetText(mainaf.textBox9, Regex.Matches(tagtext, Regex.Escape(seo)).Count.ToString());
                 }
                 else
                 {
-                    mainaf.textBox9.Text = "Problem : The Seo Keyword should be contained at least once for every 100 words";
+                    SetText(mainaf.textBox9, "Problem : The Seo Keyword should be contained at least once for every 100 words");
                 }
 
                 if (vstop(95) == 1) { return; }
@@ -631,9 +637,8 @@ namespace DownloadPA
 
                 int i = 0;
                 // The arrays are sorted ascending by count, so walking from the end gives the most
-                // frequent entries first, at most 20 of them. The loop stops at n > 0, so index 0
-                // is never shown: with 3 distinct words only the top 2 appear.
-                for (int n = intValues.Count() - 1; n > 0 && i < 20; n--)
+                // frequent entries first, at most 20 of them.
+                for (int n = intValues.Count() - 1; n >= 0 && i < 20; n--)
                 {
                     i++;
                     ListViewItem item = new ListViewItem(intValues[n].ToString());
@@ -673,7 +678,7 @@ namespace DownloadPA
                         Array.Sort(intValues, strValues);
 
                         i = 0;
-                        for (int n = intValues.Count() - 1; n > 0 && i < 20; n--)
+                        for (int n = intValues.Count() - 1; n >= 0 && i < 20; n--)
                         {
                             i++;
                             ListViewItem item = new ListViewItem(intValues[n].ToString());
@@ -718,7 +723,7 @@ namespace DownloadPA
                         Array.Sort(intValues, strValues);
 
                         i = 0;
-                        for (int n = intValues.Count() - 1; n > 0 && i < 20; n--)
+                        for (int n = intValues.Count() - 1; n >= 0 && i < 20; n--)
                         {
                             i++;
                             ListViewItem item = new ListViewItem(intValues[n].ToString());
@@ -763,7 +768,7 @@ namespace DownloadPA
                         Array.Sort(intValues, strValues);
 
                         i = 0;
-                        for (int n = intValues.Count() - 1; n > 0 && i < 20; n--)
+                        for (int n = intValues.Count() - 1; n >= 0 && i < 20; n--)
                         {
                             i++;
                             ListViewItem item = new ListViewItem(intValues[n].ToString());
@@ -782,7 +787,7 @@ namespace DownloadPA
                 // Each whole anchor element is counted, markup included, so the same link text
                 // with a different href counts as a separate entry. The lazy ".*?>.*?</a>" does
                 // not cross nested tags cleanly, and it only finds lowercase "<a" and "</a>".
-                foreach (Match word in Regex.Matches(linea.Substring(linea.IndexOf("<body")),
+                foreach (Match word in Regex.Matches(linea.Substring(Math.Max(linea.IndexOf("<body", StringComparison.OrdinalIgnoreCase), 0)),
                                          @"(<a.*?>.*?</a>)"))
                 {
                      string w = word.Value.ToLower();
@@ -806,7 +811,7 @@ namespace DownloadPA
                 Array.Sort(intValues, strValues);
 
                 i = 0;
-                for (int n = intValues.Count() - 1; n > 0 && i < 20; n--)
+                for (int n = intValues.Count() - 1; n >= 0 && i < 20; n--)
                 {
                     i++;
                     // The first column shows how many times the anchor occurs. The href is cut out
@@ -834,11 +839,11 @@ namespace DownloadPA
                 // so the title shows in lower case.
                 if (matches.Count != 0 && matches[0].Groups[1].Value != "")
                 {
-                    mainaf.textBox13.Text = StripHTML(matches[0].Groups[1].Value);
+                    SetText(mainaf.textBox13, StripHTML(matches[0].Groups[1].Value));
                 }
                 else
                 {
-                    mainaf.textBox13.Text = "Problem : The page title is not found.";
+                    SetText(mainaf.textBox13, "Problem : The page title is not found.");
                 }
 
 
@@ -850,7 +855,7 @@ namespace DownloadPA
 
                 foreach (Match match in matches)
                 {
-                    mainaf.textBox14.Text += StripHTML(Regex.Replace(match.Groups[1].Value, @"<.*?>", string.Empty)) + "\r\n";
+                    mainaf.Invoke(new MethodInvoker(delegate { mainaf.textBox14.Text += StripHTML(Regex.Replace(match.Groups[1].Value, @"<.*?>", string.Empty)) + "\r\n"; }));
                 }
 
 
@@ -860,7 +865,7 @@ namespace DownloadPA
 
                 foreach (Match match in matches)
                 {
-                    mainaf.textBox16.Text += StripHTML(Regex.Replace(match.Groups[1].Value, @"<.*?>", string.Empty)) + "\r\n";
+                    mainaf.Invoke(new MethodInvoker(delegate { mainaf.textBox16.Text += StripHTML(Regex.Replace(match.Groups[1].Value, @"<.*?>", string.Empty)) + "\r\n"; }));
                 }
 
 
@@ -870,19 +875,19 @@ namespace DownloadPA
 
                 foreach (Match match in matches)
                 {
-                    mainaf.textBox15.Text += StripHTML(Regex.Replace(match.Groups[1].Value, @"<.*?>", string.Empty)) + "\r\n";
+                    mainaf.Invoke(new MethodInvoker(delegate { mainaf.textBox15.Text += StripHTML(Regex.Replace(match.Groups[1].Value, @"<.*?>", string.Empty)) + "\r\n"; }));
                 }
             }
             catch (System.Exception)
             {
-                mainaf.textBox6.Text = "The Website does not have any Meta Keywords";
-                mainaf.textBox7.Text = "The Webside does not have a Meta Description";
-                mainaf.textBox8.Text = "N/A";
-                mainaf.textBox9.Text = "N/A";
-                mainaf.textBox13.Text = "N/A";
-                mainaf.textBox14.Text = "N/A";
-                mainaf.textBox15.Text = "N/A";
-                mainaf.textBox16.Text = "N/A";
+                SetText(mainaf.textBox6, "The Website does not have any Meta Keywords");
+                SetText(mainaf.textBox7, "The Webside does not have a Meta Description");
+                SetText(mainaf.textBox8, "N/A");
+                SetText(mainaf.textBox9, "N/A");
+                SetText(mainaf.textBox13, "N/A");
+                SetText(mainaf.textBox14, "N/A");
+                SetText(mainaf.textBox15, "N/A");
+                SetText(mainaf.textBox16, "N/A");
             }
         }
     }

@@ -54,6 +54,8 @@ namespace DownloadPlag
         
             int[] done_ = {1, 1, 1, 1, 1, 1, 1, 1, 1, 1};
 			List<string> sent = new List<string>();
+            // Searches of this run that failed; their pieces are not counted as original.
+            int failed = 0;
 
         #endregion	
 		
@@ -91,6 +93,7 @@ namespace DownloadPlag
             {
                 sent.Clear();
                 current = 0;
+                failed = 0;
                 Regex r = new Regex(SENT_RE);
                 MatchCollection mc = r.Matches(mainaf.richTextBox1.Text);
                 total = 0;
@@ -123,9 +126,8 @@ namespace DownloadPlag
                                     {
                                         Index += mc2[j2].Value.Length;
                                     }
-                                    // Index is moved forward to where word j actually starts. For
-                                    // j = 0 it stays 0, and the check further down then drops the
-                                    // window that starts at the first word.
+                                    // Index is moved forward to where word j actually starts; for
+                                    // j = 0 it stays 0, the start of the sentence.
                                     if (Index != 0)
                                         Index = mc2[j].Index;
                                     int Index2 = 0;
@@ -138,7 +140,7 @@ namespace DownloadPlag
                                     // end of word j + 10.
                                     Index2 = mc2[j + 10].Index + mc2[j + 10].Value.Length;
                                     Index2 -= Index;
-                                    if (Index != 0 && Index2 != 0)
+                                    if (Index2 != 0)
                                     {
                                         sent.Add(mc[i].Groups[0].Value.Trim().Substring(Index, Index2));
                                     }
@@ -174,7 +176,7 @@ namespace DownloadPlag
                                 Index2 += Index;
                                 Index2 = mc2[j + 8].Index + mc2[j + 8].Value.Length;
                                 Index2 -= Index;
-                                if (Index != 0 && Index2 != 0)
+                                if (Index2 != 0)
                                 {
                                     sent.Add(mc[i].Groups[0].Value.Trim().Substring(Index, Index2));
                                 }
@@ -248,7 +250,7 @@ namespace DownloadPlag
                 // once all 8 slots are idle.
                 done_[q_.Ind] = 1;
             
-				if(mainaf.objectListView1.Items.Count == 0)
+				if(mainaf.objectListView1.Items.Count == 0 && failed == 0)
                 {
                     int donee = 1;
 					for(int i = 0; i < 8; i++)
@@ -268,7 +270,8 @@ namespace DownloadPlag
 						donee = 0;
 					if(donee == 1)
 						mainaf.label2.Text = "Searched for " + total.ToString() + " sentences. " +
-                        (100 - (100 * mainaf.objectListView1.Items.Count) / total).ToString() + "% of the article is Original";
+                        (100 - (100 * (mainaf.objectListView1.Items.Count + failed)) / total).ToString() + "% of the article is Original" +
+                        (failed > 0 ? ". " + failed + " searches failed" : "");
                 }
                 ResetButtons();
             }
@@ -291,6 +294,7 @@ namespace DownloadPlag
             }
             catch (Exception)
             {
+                System.Threading.Interlocked.Increment(ref failed);
             }
             finally
             {

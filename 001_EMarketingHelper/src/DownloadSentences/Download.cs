@@ -97,9 +97,9 @@ namespace DownloadSentences
           result = System.Text.RegularExpressions.Regex.Replace(result,
                  @"(<( )*(/)( )*script( )*>)", "</script>",
                  System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-          // Greedy: with several script blocks, the text between them is removed as well.
+          // Lazy: with several script blocks, the text between them stays.
           result = System.Text.RegularExpressions.Regex.Replace(result,
-                 @"(<script>).*(</script>)", string.Empty,
+                 @"(<script>).*?(</script>)", string.Empty,
                  System.Text.RegularExpressions.RegexOptions.IgnoreCase);
   
           // remove all styles (prepare first by clearing attributes)
@@ -110,9 +110,9 @@ namespace DownloadSentences
           result = System.Text.RegularExpressions.Regex.Replace(result,
                  @"(<( )*(/)( )*style( )*>)", "</style>",
                  System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-          // Greedy in the same way as the script removal.
+          // Lazy in the same way as the script removal.
           result = System.Text.RegularExpressions.Regex.Replace(result,
-                 @"(<style>).*(</style>)", string.Empty,
+                 @"(<style>).*?(</style>)", string.Empty,
                  System.Text.RegularExpressions.RegexOptions.IgnoreCase);
   
           // insert tabs in spaces of <td> tags
@@ -152,7 +152,7 @@ namespace DownloadSentences
   
           // replace special characters:
           result = System.Text.RegularExpressions.Regex.Replace(result,
-                 @" ", " ",
+                 @"&nbsp;", " ",
                  System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
 
@@ -342,16 +342,17 @@ namespace DownloadSentences
                
                 string result = e.Result as string;
 
-                // Keeps only the text between the first "[" and the first "]" that follows, i.e.
-                // the suggestion array.
+                // Keeps only the text between the first "[" and the first "]" that follows, or the
+                // end when there is none, i.e. the suggestion array.
                 if(result.Contains("["))
                 {
                     result = result.Substring(result.IndexOf("[") + 1, result.Length - result.IndexOf("[") - 1);
-                result = result.Remove(result.IndexOf("]"), result.Length - result.IndexOf("]"));
+                if (result.IndexOf("]") != -1)
+                    result = result.Remove(result.IndexOf("]"), result.Length - result.IndexOf("]"));
 
                 Regex reg = new Regex(@"(?<=\{)[^}]*");
                 // Captures "key":value pairs; m2[1] is the second pair of each object, whose value
-                // is used as the keyword.
+                // is used as the keyword. An object with fewer pairs is skipped.
                 Regex reg2 = new Regex("\"([^\"]*)\":(?:\")?([^,\"]*)");
 
                 MatchCollection m = reg.Matches(result);
@@ -362,7 +363,8 @@ namespace DownloadSentences
                 foreach (Match m1 in m)
                 {
                     MatchCollection m2 = reg2.Matches(m1.Groups[0].Value);
-                    mainaf.addInList("Searching for sentences ...", m2[1].Groups[2].Value, "");
+                    if (m2.Count >= 2)
+                        mainaf.addInList("Searching for sentences ...", m2[1].Groups[2].Value, "");
                 }
                 }
                 // Total includes rows that existed before, so _list gets every keyword text in row
@@ -519,10 +521,10 @@ namespace DownloadSentences
                             throw new Exception();
                         if (mainaf.comboBox1.SelectedIndex == 1)
                             // the url of the request (small business)
-                            url = "http://www.sentence-feed.example/scripts/all_results.php?keyword=" + web + "&limit=" + (mainaf.trackBar1.Value + 5) + "&no=" + k.ToString();
+                            url = "http://www.sentence-feed.example/scripts/all_results.php?keyword=" + Uri.EscapeDataString(web) + "&limit=" + (mainaf.trackBar1.Value + 5) + "&no=" + k.ToString();
                         else if (mainaf.comboBox1.SelectedIndex == 0)
                             // the url of the request (news)
-                            url = "http://www.sentence-feed.example/scripts/precise.php?keyword=" + web + "&limit=" + (mainaf.trackBar1.Value + 5) + "&no=" + k.ToString();
+                            url = "http://www.sentence-feed.example/scripts/precise.php?keyword=" + Uri.EscapeDataString(web) + "&limit=" + (mainaf.trackBar1.Value + 5) + "&no=" + k.ToString();
 
                         k++; // increment the depth
                         data = myWebClient.OpenRead(url); // open the url
@@ -552,25 +554,28 @@ namespace DownloadSentences
                             MatchCollection m = myReg.Matches(m1.Groups[1].Value.ToString());
                             if (m.Count != 0) // if there's something
                             {
-                                int ok = 1; // assume we didn't find it in the already added ones ...
-                                // Skips a sentence that is already the text of any row, so each
-                                // sentence is listed once across all workers.
-                                for (int i = 0; i < mainaf.objectListView1.Items.Count && ok == 1; i++)
+                                // The check and the add run together on the form's thread, so two
+                                // workers cannot both add the same sentence.
+                                mainaf.Invoke(new MethodInvoker(delegate
                                 {
-                                    // ... and then verify it
-                                    if (mainaf.objectListView1.Items[i].SubItems[0].Text == m[0].Groups[1].Value.ToString())
+                                    int ok = 1; // assume we didn't find it in the already added ones ...
+                                    // Skips a sentence that is already the text of any row, so each
+                                    // sentence is listed once across all workers.
+                                    for (int i = 0; i < mainaf.objectListView1.Items.Count && ok == 1; i++)
                                     {
-                                        ok = 0;
+                                        // ... and then verify it
+                                        if (mainaf.objectListView1.Items[i].SubItems[0].Text == m[0].Groups[1].Value.ToString())
+                                        {
+                                            ok = 0;
+                                        }
                                     }
-                                }
-                                // no <= limit lets one more sentence through than trackBar1 asks
-                                // for.
-                                if (ok == 1 && no <= mainaf.trackBar1.Value) // if it's a new sentence && if we need more
-                                {
-                                    no++; // there's one more
-                                    // and we add it to the list, nbw with the url to the corresponding page
-                                    mainaf.addInList(m[0].Groups[1].Value.ToString(), mainaf.objectListView1.Items[send.GetNo()].SubItems[1].Text, m[1].Groups[1].Value.ToString());
-                                }
+                                    if (ok == 1 && no < mainaf.trackBar1.Value) // if it's a new sentence && if we need more
+                                    {
+                                        no++; // there's one more
+                                        // and we add it to the list, nbw with the url to the corresponding page
+                                        mainaf.addInList(m[0].Groups[1].Value.ToString(), mainaf.objectListView1.Items[send.GetNo()].SubItems[1].Text, m[1].Groups[1].Value.ToString());
+                                    }
+                                }));
                             }
                         }
                         data.Close();
@@ -644,18 +649,21 @@ namespace DownloadSentences
                             }
                             content = StripHTML(content);
                              
-                            for (int i = 0; i < mainaf.objectListView1.Items.Count && ok == 1; i++)
-                                if (content != null && mainaf.objectListView1.Items[i].SubItems[0].Text == content )
-                                {
-                                    ok = 0;
-                                }
-
-                            // Sentences shorter than 50 characters are dropped.
-                            if (ok == 1 && no <= mainaf.trackBar1.Value && content.Length>=50)
+                            mainaf.Invoke(new MethodInvoker(delegate
                             {
-                                no++;
-                                mainaf.addInList(content, mainaf.objectListView1.Items[send.GetNo()].SubItems[1].Text, o.Url);
-                            }
+                                for (int i = 0; i < mainaf.objectListView1.Items.Count && ok == 1; i++)
+                                    if (content != null && mainaf.objectListView1.Items[i].SubItems[0].Text == content )
+                                    {
+                                        ok = 0;
+                                    }
+
+                                // Sentences shorter than 50 characters are dropped.
+                                if (ok == 1 && no < mainaf.trackBar1.Value && content.Length>=50)
+                                {
+                                    no++;
+                                    mainaf.addInList(content, mainaf.objectListView1.Items[send.GetNo()].SubItems[1].Text, o.Url);
+                                }
+                            }));
                         }
                }
                 }
@@ -689,23 +697,26 @@ namespace DownloadSentences
                             int ok = 1;
 
                             string content = StripHTML(webPage.Description);
-                            // Keeps only whole sentences: no "..." and ending with a full stop. An
-                            // empty description makes Substring throw, and that ends the worker.
-                            if (content.Contains("...") || content.Substring(content.Length - 1, 1) != ".")
+                            // Keeps only whole sentences: no "..." and ending with a full stop, so
+                            // an empty description is skipped.
+                            if (content.Contains("...") || !content.EndsWith("."))
                             {
                                 ok = 0;
                             }
-                            for (int i = 0; i < mainaf.objectListView1.Items.Count && ok == 1; i++)
-                                if (mainaf.objectListView1.Items[i].SubItems[0].Text == content )
-                                {
-                                    ok = 0;
-                                }
-
-                            if (ok == 1 && no <= mainaf.trackBar1.Value)
+                            mainaf.Invoke(new MethodInvoker(delegate
                             {
-                                no++;
-                                mainaf.addInList(content, mainaf.objectListView1.Items[send.GetNo()].SubItems[1].Text, webPage.Url);
-                            }
+                                for (int i = 0; i < mainaf.objectListView1.Items.Count && ok == 1; i++)
+                                    if (mainaf.objectListView1.Items[i].SubItems[0].Text == content )
+                                    {
+                                        ok = 0;
+                                    }
+
+                                if (ok == 1 && no < mainaf.trackBar1.Value)
+                                {
+                                    no++;
+                                    mainaf.addInList(content, mainaf.objectListView1.Items[send.GetNo()].SubItems[1].Text, webPage.Url);
+                                }
+                            }));
                         }
             }
                 }
@@ -740,7 +751,7 @@ namespace DownloadSentences
             if (number != 0)
             {
                 // url to Adwords keyword suggestsions
-                url = "http://google.com/sktool/api/suggestions?start=0&source=combined&sort=traffic&desc=true&num=" + number.ToString() + "&q=" + keyw;
+                url = "http://google.com/sktool/api/suggestions?start=0&source=combined&sort=traffic&desc=true&num=" + number.ToString() + "&q=" + Uri.EscapeDataString(keyw);
                 WebClient myWebClient = new WebClient();
                 // download the url
                 Stream data = myWebClient.OpenRead(url);

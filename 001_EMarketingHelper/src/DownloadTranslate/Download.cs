@@ -66,15 +66,22 @@ namespace DownloadTranslate
 		{
             try
             {
-                string temp = mainaf.richTextBox1.Text;
+                // The inputs are read, and the output is written, on the form's thread.
+                string temp = "", from = "", to = "";
+                mainaf.Invoke(new MethodInvoker(delegate
+                {
+                    temp = mainaf.richTextBox1.Text;
+                    from = mainaf.comboBox3.SelectedItem.ToString();
+                    to = mainaf.comboBox1.SelectedItem.ToString();
+                }));
                 string finish = "";
                 int done = 0;
                 while (done < temp.Length)
                 {
                     // The combo items must spell a Language enum name (case is ignored), or
                     // Enum.Parse throws and the catch below shows the error.
-                    Language lanA = (Language)Enum.Parse(typeof(Language), mainaf.comboBox3.SelectedItem.ToString(), true);
-                    Language lanB = (Language)Enum.Parse(typeof(Language), mainaf.comboBox1.SelectedItem.ToString(), true);
+                    Language lanA = (Language)Enum.Parse(typeof(Language), from, true);
+                    Language lanB = (Language)Enum.Parse(typeof(Language), to, true);
                     int prem = 1800, nrsp = 1800;
                     // The last piece takes the remainder, e.g. 4000 characters give 1800 + 1800 +
                     // 400 when every cut lands exactly on 1800.
@@ -84,11 +91,12 @@ namespace DownloadTranslate
                     }
                     else
                     {
-                        // Otherwise the cut goes at the last space at or before done + 1750, so a
-                        // word is never split. With no space there, LastIndexOf returns -1, prem
-                        // goes negative and Substring throws.
+                        // Otherwise the cut goes at the last space after done and at or before
+                        // done + 1750, so a word is not split; with no such space the piece is the
+                        // full 1800 characters.
                         nrsp = temp.LastIndexOf(" ", done + prem - 50);
-                        prem = nrsp - done;
+                        if (nrsp > done)
+                            prem = nrsp - done;
                     }
 
                     finish += Translator.Translate(temp.Substring(done, prem), lanA, lanB);
@@ -133,7 +141,7 @@ namespace DownloadTranslate
                         }
                     }
                 }
-                mainaf.richTextBox3.Text = finish;
+                mainaf.Invoke(new MethodInvoker(delegate { mainaf.richTextBox3.Text = finish; }));
             }
             catch(Exception ex)
             {

@@ -324,8 +324,8 @@ namespace EMarketingHelper
                                 crawling_client.Commit();
                                 // A failed URL leaves the queue without being indexed, so it is
                                 // never written to the sitemap.
-                                URLQueued--;
                                 URLErrors++;
+                                URLQueued--;
                             }
                             catch (Exception)
                             { }
@@ -341,8 +341,10 @@ namespace EMarketingHelper
                     crawling_client.Set(url);
 
                     crawling_client.Commit();
+                    // Counted as indexed before it leaves the queue, so the counters timer never
+                    // sees both at zero while this page is still unwritten.
+                    Interlocked.Increment(ref URLIndexed);
                     URLQueued--;
-                    URLIndexed++;
 
                     IsClosable = true;
                 }
@@ -390,11 +392,6 @@ namespace EMarketingHelper
                         url.SetWritten();
                         writing_client.Set(url);
 
-                        // Closable needs URLIndexed back at zero, so every indexed URL must pass
-                        // through here.
-                        URLIndexed--;
-                        URLWritten++;
-
                         // substituting
                         if (use_substitution)
                             path = path.Replace(startURL, replacementURL);
@@ -425,6 +422,11 @@ namespace EMarketingHelper
                         }
 
                         smw.WriteURL(path, lastmod, changefreq, priority);
+
+                        // Closable needs URLIndexed back at zero, so every indexed URL must pass
+                        // through here, once it is written; the crawler adds to it at once.
+                        URLWritten++;
+                        Interlocked.Decrement(ref URLIndexed);
                     }
                 }
 
@@ -456,18 +458,21 @@ namespace EMarketingHelper
             if(CrawlThread.IsAlive)
             {
                 stop = true;
-                // Abort ends threads that are still blocked, for example in a web request, before
-                // the database clients are closed under them.
+                // Abort ends threads that are still blocked, for example in a web request, and
+                // Join waits for them to end before the database clients are closed under them.
                 CrawlThread.Abort();
+                CrawlThread.Join();
             }
             if(WriteThread.IsAlive)
             {
                 stop = true;
                 WriteThread.Abort();
+                WriteThread.Join();
             }
 
-            crawling_client.Close();
-            writing_client.Close();
+            // The clients do not exist when the database server failed to open.
+            if (crawling_client != null) crawling_client.Close();
+            if (writing_client != null) writing_client.Close();
 
             // The file list is captured before the writer is closed. It is also used to report
             // results.
@@ -549,7 +554,7 @@ namespace EMarketingHelper
             // closing db4objects services
             try
             {
-                    DBServer.Close();
+                    if (DBServer != null) DBServer.Close();
 
                     // The database file is temporary for the run and is deleted once the server
                     // has closed.
@@ -582,6 +587,7 @@ namespace EMarketingHelper
                     str_error.WriteLine(url.URL + " <--> " + url.msg);
                 }
 
+                _DBclient.Close();
                 str_error.Close();
             }
         }

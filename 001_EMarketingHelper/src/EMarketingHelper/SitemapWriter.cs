@@ -97,9 +97,9 @@ namespace EMarketingHelper
             if (sw != null)
             {
                 // Rolls over to a new numbered file once the current file holds 50,000 entries, or
-                // when the buffer counter reaches 10 * 1024 * 1024; that counter resets every 1000
-                // lines, so only the 50,000 limit ever triggers the switch.
-                if (_num_urls == 50000 || (_gzip_presize_buffer_counter >= 10 * 1024 * 1024))
+                // 10 MB (10 * 1024 * 1024 bytes); every line is flushed, so the stream's length is
+                // the file's size.
+                if (_num_urls == 50000 || (sw.BaseStream.Length >= 10 * 1024 * 1024))
                 {
                     // The new name puts "_N" before the last four characters, so "map.xml" with
                     // two files listed becomes "map_3.xml"; this assumes the path ends in a

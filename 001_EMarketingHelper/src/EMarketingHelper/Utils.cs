@@ -1,4 +1,7 @@
+using System;
 using System.Security;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace EMarketingHelper.Utils
 {
@@ -63,6 +66,30 @@ namespace EMarketingHelper.Utils
         public static string EncodeURL(string url)
         {
             return SecurityElement.Escape(url);
+        }
+
+        /// <summary>
+        /// A password as a tool's settings file keeps it: encrypted for the current user.
+        /// </summary>
+        public static string Protect(string password)
+        {
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(password), null, DataProtectionScope.CurrentUser));
+        }
+
+        /// <summary>
+        /// The password back from its line; a line that this user cannot decrypt (another user's,
+        /// or plain text) gives an empty password, to be typed again.
+        /// </summary>
+        public static string Unprotect(string line)
+        {
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(line), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+                return "";
+            }
         }
     }
 }

@@ -90,12 +90,15 @@ namespace EMarketingHelper
                 }
                 catch (Exception ex)
                 {
+                    message.Dispose();
                     MessageBox.Show(ex.Message.ToString(), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
                 }
             }
             catch (Exception ex)
             {
+                // Releases the attachment files opened before the failure.
+                if (message != null) message.Dispose();
                 MessageBox.Show(ex.Message.ToString(), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }

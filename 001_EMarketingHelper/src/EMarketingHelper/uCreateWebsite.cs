@@ -700,7 +700,7 @@ namespace EMarketingHelper
             {
                 s = s.Substring(5);
             }
-            if (s.IndexOf("</P>") < s.IndexOf("<P>") || (s.IndexOf("<P>") == -1 && s.IndexOf("</P>") != -1))
+            if (s.IndexOf("</P>") != -1 && (s.IndexOf("</P>") < s.IndexOf("<P>") || s.IndexOf("<P>") == -1))
             {
                 s = s.Remove(s.IndexOf("</P>"), 4);
             }

@@ -88,14 +88,14 @@ namespace EMarketingHelper
                 tw.WriteLine(txtsrvr.Text.ToString());
                 tw.WriteLine(txtport.Text.ToString());
                 tw.WriteLine(txtusrname.Text.ToString());
-                // The password is written here and again below; load reads both positions, so
-                // removing one shifts every later field.
-                tw.WriteLine(txtpswd.Text.ToString());
+                // The password is written here and again below, encrypted for this user; load
+                // reads both positions, so removing one shifts every later field.
+                tw.WriteLine(Utils.Methods.Protect(txtpswd.Text));
                 tw.WriteLine(trackBar1.Value.ToString());
                 tw.WriteLine(textBox2.Text.ToString());
                 tw.WriteLine(checkBox1.Checked.ToString());
                 tw.WriteLine(textBox3.Text.ToString());
-                tw.WriteLine(txtpswd.Text.ToString());
+                tw.WriteLine(Utils.Methods.Protect(txtpswd.Text));
                 tw.WriteLine(checkBox2.Checked.ToString());
                 tw.WriteLine(txtfrom.Text.ToString());
                 tw.WriteLine(txtfromName.Text.ToString());
@@ -132,20 +132,22 @@ namespace EMarketingHelper
                 txtsrvr.Text = tr.ReadLine();
                 txtport.Text = tr.ReadLine();
                 txtusrname.Text = tr.ReadLine();
-                txtpswd.Text = tr.ReadLine();
+                txtpswd.Text = Utils.Methods.Unprotect(tr.ReadLine());
                 trackBar1.Value = int.Parse(tr.ReadLine());
+                trackBar1_Scroll(null, null);
                 textBox2.Text = tr.ReadLine();
                 checkBox1.Checked = bool.Parse(tr.ReadLine());
                 textBox3.Text = tr.ReadLine();
-                txtpswd.Text = tr.ReadLine();
+                txtpswd.Text = Utils.Methods.Unprotect(tr.ReadLine());
                 checkBox2.Checked = bool.Parse(tr.ReadLine());
                 txtfrom.Text = tr.ReadLine();
                 txtfromName.Text = tr.ReadLine();
                 txtsubj.Text = tr.ReadLine();
 
-                // Body lines are collected up to the separator and each is rejoined with CRLF, so
-                // a saved body comes back with a trailing line break.
+                // Body lines are collected up to the separator and rejoined with CRLF between them,
+                // so the saved body replaces the one in the box as it was.
                 string line = "";
+                string body = null;
                 int exit = 0;
                 while(exit==0)
                 {
@@ -153,10 +155,11 @@ namespace EMarketingHelper
                     if (line == null)
                         break;
                     if (line != "-----------------|||||---||||------||------")
-                        txtbody.Text += line + "\r\n";
+                        body = body == null ? line : body + "\r\n" + line;
                     else
                         exit = 1;
                 }
+                txtbody.Text = body;
                 exit = 0;
                 // Remaining lines are read in pairs (number, then email) until end of file or a
                 // separator; a non-numeric number line stops the load with an error.
@@ -183,7 +186,6 @@ namespace EMarketingHelper
                 MessageBox.Show(ex.ToString());
             }
         }
-
 
         /// <summary>
         /// ProgressBar throws if Value goes past Maximum, so calls must not outnumber the Maximum
@@ -298,7 +300,7 @@ namespace EMarketingHelper
                 {
                     button1.Text = "Start";
                     button1.Enabled = true;
-                    button4.Enabled = false;
+                    button4.Enabled = true;
                 }
             }
         }
@@ -427,8 +429,7 @@ namespace EMarketingHelper
                 number_of_mails_per_batch = 1;
             else
                 number_of_mails_per_batch = (trackBar1.Value - 1) * 10;
-            // The label is refreshed only on Scroll, so a value set in code, as load does, leaves
-            // the label and the batch size as they were.
+            // A value set in code does not raise Scroll, so load calls this itself.
             label11.Text = "Recipients/Round (" + number_of_mails_per_batch.ToString() + ")";
         }
 

@@ -28,11 +28,19 @@ namespace EMarketingHelper.Website.CreateWebsite
 
         /// <summary>
         /// Makes a rich section of a page: an empty document whose click opens the editor on it.
+        /// Each load makes a new document, so the click is attached to each once it has completed.
         /// </summary>
         public static void hook(WebBrowser b, uCreateWebsite wn)
         {
+            b.DocumentCompleted += delegate
+            {
+                b.Document.Click += delegate
+                {
+                    using (EditorForm f = new EditorForm(b, wn))
+                        f.ShowDialog(b);
+                };
+            };
             b.DocumentText = "";
-            b.Document.Click += delegate { new EditorForm(b, wn).ShowDialog(b); };
         }
 
         /// <summary>

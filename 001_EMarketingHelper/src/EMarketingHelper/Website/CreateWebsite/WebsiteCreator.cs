@@ -182,8 +182,9 @@ namespace EMarketingHelper.Website.CreateWebsite
             create_temp(listBox1.Items[listBox1.SelectedIndex].ToString());
 
             // The graphics panel only exists after it has been created, so its background is
-            // updated only when grap is set.
-            if (wn.grap != null)
+            // updated only when grap is set; a template page made without a website creator has
+            // none.
+            if (wn != null && wn.grap != null)
             {
                 wn.grap.panel2.BackgroundImage = bitmap;
             }
@@ -200,7 +201,7 @@ namespace EMarketingHelper.Website.CreateWebsite
             b.Dispose();
             splitContainer11.Panel1.BackgroundImage = bitmap;
 
-            if (wn.grap != null)
+            if (wn != null && wn.grap != null)
             {
                 wn.grap.panel2.BackgroundImage = bitmap;
             }
@@ -237,24 +238,26 @@ namespace EMarketingHelper.Website.CreateWebsite
 
         public void InitializeControls()
         {
-            // Setting empty document text first creates a Document object, which the Click
-            // handlers below need before they can be attached.
+            // Each load, the empty one set here and every edit, makes a new Document once it has
+            // completed; the Click handlers are attached to each of them then.
+            webBrowser1.DocumentCompleted += delegate { webBrowser1.Document.Click += new HtmlElementEventHandler(Document1_Click); };
+            webBrowser2.DocumentCompleted += delegate { webBrowser2.Document.Click += new HtmlElementEventHandler(Document2_Click); };
             webBrowser1.DocumentText = "";
             webBrowser2.DocumentText = "";
-            webBrowser1.Document.Click += new HtmlElementEventHandler(Document1_Click);
-            webBrowser2.Document.Click += new HtmlElementEventHandler(Document2_Click);
         }
 
         private void Document1_Click(object sender, HtmlElementEventArgs e)
         {
             // Opens the editor modally for the browser that was clicked, passing the owning
             // website creator so edits can reach it.
-            new EMarketingHelper.Website.CreateWebsite.EditorForm(webBrowser1, wn).ShowDialog(this);        
+            using (EditorForm f = new EMarketingHelper.Website.CreateWebsite.EditorForm(webBrowser1, wn))
+                f.ShowDialog(this);
         }
 
         private void Document2_Click(object sender, HtmlElementEventArgs e)
         {
-            new EMarketingHelper.Website.CreateWebsite.EditorForm(webBrowser2, wn).ShowDialog(this);
+            using (EditorForm f = new EMarketingHelper.Website.CreateWebsite.EditorForm(webBrowser2, wn))
+                f.ShowDialog(this);
         }
 
         /// <summary> 
