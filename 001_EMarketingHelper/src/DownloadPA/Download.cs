@@ -584,10 +584,11 @@ namespace DownloadPA
                     }
                 }
 
-                // Only text from the first "<body" onward, in any case, is analysed; a page
-                // without one is analysed whole. Scripts are removed here with a lazy match
-                // before StripHTML runs its own greedy pass.
-                tagtext = Regex.Replace(linea.Substring(Math.Max(linea.IndexOf("<body", StringComparison.OrdinalIgnoreCase), 0)),
+                // Only text from the first "<body" onward, in any case, is analysed, here and for
+                // the links below; a page without one is analysed whole. Scripts are removed here
+                // with a lazy match before StripHTML runs its own greedy pass.
+                string body = linea.Substring(Math.Max(linea.IndexOf("<body", StringComparison.OrdinalIgnoreCase), 0));
+                tagtext = Regex.Replace(body,
                          @"(<script).*?(</script>)", string.Empty);
                 tagtext = StripHTML(tagtext);
 
@@ -787,7 +788,7 @@ namespace DownloadPA
                 // Each whole anchor element is counted, markup included, so the same link text
                 // with a different href counts as a separate entry. The lazy ".*?>.*?</a>" does
                 // not cross nested tags cleanly, and it only finds lowercase "<a" and "</a>".
-                foreach (Match word in Regex.Matches(linea.Substring(Math.Max(linea.IndexOf("<body", StringComparison.OrdinalIgnoreCase), 0)),
+                foreach (Match word in Regex.Matches(body,
                                          @"(<a.*?>.*?</a>)"))
                 {
                      string w = word.Value.ToLower();
