@@ -86,7 +86,7 @@ namespace DownloadAffiliates
 
             if (matches.Count != 0 && matches[0].Groups[1].Value != "")
             {
-                rank = matches[0].Groups[1].Value.ToString();
+                rank = matches[0].Groups[1].Value;
             }
             if (rank == "N/A")
             {
@@ -96,7 +96,7 @@ namespace DownloadAffiliates
 
                 if (matches.Count != 0 && matches[0].Groups[1].Value != "")
                 {
-                    rank = matches[0].Groups[1].Value.ToString();
+                    rank = matches[0].Groups[1].Value;
                 }
             }
             return rank;
@@ -107,22 +107,22 @@ namespace DownloadAffiliates
         /// </summary>
         public string AlexaOnline(string line)
         {
-            string rank = "N/A";
+            string onlineSince = "N/A";
             string pattern = "(?:class=\"end\">)(.*?)(?:a></d)";
             System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(pattern);
             System.Text.RegularExpressions.MatchCollection matches = reg.Matches(line);
             if (matches.Count != 0 && matches[0].Groups[1].Value != "")
             {
-                string variable1 = matches[0].Groups[1].Value.ToString();
+                string block = matches[0].Groups[1].Value;
                 pattern = "(?:data\">)(.*?)(?:</)";
                 System.Text.RegularExpressions.Regex reg2 = new System.Text.RegularExpressions.Regex(pattern);
-                System.Text.RegularExpressions.MatchCollection matches2 = reg2.Matches(variable1);
+                System.Text.RegularExpressions.MatchCollection matches2 = reg2.Matches(block);
                 if (matches2.Count != 0 && matches2[0].Groups[1].Value != "")
                 {
-                    rank = matches2[0].Groups[1].Value.ToString();
+                    onlineSince = matches2[0].Groups[1].Value;
                 }
             }
-            return rank;
+            return onlineSince;
         }
         /// <summary>
         /// Pulls the contact block, strips its tags and rebuilds an address written as "name [at]
@@ -137,7 +137,7 @@ namespace DownloadAffiliates
             System.Text.RegularExpressions.MatchCollection matches = reg.Matches(line);
             if (matches.Count != 0 && matches[0].Groups[1].Value != "")
             {
-                email = System.Text.RegularExpressions.Regex.Replace(matches[0].Groups[1].Value.ToString(), "<.*?>", string.Empty);
+                email = System.Text.RegularExpressions.Regex.Replace(matches[0].Groups[1].Value, "<.*?>", string.Empty);
             }
             if (email.Contains("No contact information"))
             {
@@ -184,7 +184,7 @@ namespace DownloadAffiliates
 
             if (matches.Count != 0 && matches[0].Groups[1].Value != "")
             {
-                phone = matches[0].Groups[1].Value.ToString();
+                phone = matches[0].Groups[1].Value;
             }
             return phone;
         }
@@ -268,14 +268,14 @@ namespace DownloadAffiliates
                         _list.Add(host);
                     }
                 }
-                // z2 keeps the previous count so another page is fetched only when the last page
+                // previousTotal lets another page be fetched only when the last page
                 // added new domains.
-                int z2 = total;
+                int previousTotal = total;
                 total = _list.Count;
                 // Fetches another page while more results are wanted, the last page added
-                // something, and fewer than nine pages have been requested (turn is incremented
+                // something, and fewer than eight pages have been requested (turn is incremented
                 // before each fetch).
-                if (mainaf.upDownResults() > total && z2 != total && !stop && total != 0 && turn <= 7)
+                if (mainaf.upDownResults() > total && previousTotal != total && !stop && total != 0 && turn <= 7)
                     Download1();
                 else if (!stop && total != 0)
                 {
@@ -327,26 +327,25 @@ namespace DownloadAffiliates
                 if (!stop)
                 {
                     WorkerSend res = e.Result as WorkerSend;
-                    string meta = res.GetLine();
                     string em = "N/A";
                     string ph = "N/A";
-                    string al1 = "N/A";
-                    string al2 = "N/A";
+                    string onlineSince = "N/A";
+                    string rank = "N/A";
                     string pr = "N/A";
-                    string address = "N/A";
+                    string title = "N/A";
                     
                     mainaf.IncrementProgress();
                     em = AlexaE(res.GetLine());
                     // The phone column is always written as an empty string; AlexaP is not called
                     // here.
                     ph = "";
-                    al1 = AlexaOnline(res.GetLine());
-                    al2 = AlexaRank(res.GetLine());
+                    onlineSince = AlexaOnline(res.GetLine());
+                    rank = AlexaRank(res.GetLine());
                     pr = res.Pr.ToString();
                     // res.GetNo() is the index the worker was created with, so _list and _list2
                     // are read at the same position the domain came from.
-                    address = _list2[res.GetNo()];
-                    mainaf.addInList((res.GetNo() + 1).ToString(), _list[res.GetNo()], al2, pr, em, ph, al1, address);
+                    title = _list2[res.GetNo()];
+                    mainaf.addInList((res.GetNo() + 1).ToString(), _list[res.GetNo()], rank, pr, em, ph, onlineSince, title);
                     
                     // Keeps the slot busy while domains remain; the buttons are reset only when
                     // every slot 0 to 7 reports idle.
@@ -355,11 +354,11 @@ namespace DownloadAffiliates
                     else
                     {
                         done_[res.Ind] = 1;
-                        int z = 1;
+                        int allIdle = 1;
                         for(int i=0;i< 8;i++)
                             if (done_[i] == 0)
-                                z = 0;
-                        if (z == 1)
+                                allIdle = 0;
+                        if (allIdle == 1)
                         {
                             mainaf.button1.Enabled = true;
                             mainaf.button1.Text = "Start";
@@ -470,14 +469,14 @@ namespace DownloadAffiliates
                     // search.
                     first = 0;
                     url = "http://www.clickbank.com/marketplace.htm?category="+click[mainaf.comboBox4.SelectedIndex].ToString()+"&subcategory=-1&keywords="+keyw.Replace(" ","+").Replace("%22","")+"&sortBy=popularity&billingType=STANDARD&language=ALL&maxResults=10&searchButton=Go";
-                    string textt="";
+                    string clickLine="";
                     System.Net.WebClient clickClient = new System.Net.WebClient();
                     System.IO.Stream clickStream = clickClient.OpenRead(url);
                     System.IO.StreamReader clickReader = new System.IO.StreamReader(clickStream);
                     text = "";
-                    while ((textt = clickReader.ReadLine()) != null)
+                    while ((clickLine = clickReader.ReadLine()) != null)
                     {
-                        text += textt;
+                        text += clickLine;
                     }
                     EMarketingHelper.Research.ClickbankProducts prod = new EMarketingHelper.Research.ClickbankProducts();
                     string pattern = "(?:href=" + '\u0022' + "http://zzzzz)(.*?)(?:</a>)";
@@ -732,9 +731,9 @@ namespace DownloadAffiliates
                 string replaceString = "\r\r\r";
                 string replaceTabs = "\t\t\t\t\t";
 
-                // Each pass shrinks runs of three or more breaks to two and five or more tabs to
-                // four, and lengthens the search strings by one, so longer runs left over are
-                // caught on later passes.
+                // Each pass replaces each occurrence of the search strings (at first three breaks
+                // and five tabs) with two breaks or four tabs and lengthens them by one, so a
+                // longer run keeps a remainder: four breaks become three and stay so.
                 for (int i = 0; i < result.Length; i++)
                 {
                     result = result.Replace(replaceString, "\r\r");

@@ -94,7 +94,7 @@ namespace EMarketingHelper
 
         /// <summary>
         /// Start, or Stop while running. The download drops its results once stopped, so Stop
-        /// returns the buttons to idle here; stop stays set until the next Start.
+        /// returns the buttons to idle here.
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
