@@ -123,7 +123,7 @@ namespace DownloadBacklinks
         /// </summary>
         public string AlexaRank(string line)
         {
-            string nume = "N/A";
+            string rank = "N/A";
 
             string expresia = "(?:data down" + '"' + ">)(.*?)(?:</)";
             System.Text.RegularExpressions.Regex Rgxp = new System.Text.RegularExpressions.Regex(expresia);
@@ -132,11 +132,11 @@ namespace DownloadBacklinks
             {
                 if (matches[0].Groups[1].Value != "")
                 {
-                    nume = matches[0].Groups[1].Value.ToString();
+                    rank = matches[0].Groups[1].Value;
                 }
             }
 
-            if (nume == "N/A")
+            if (rank == "N/A")
             {
                 expresia = "(?:data up" + '"' + ">)(.*?)(?:</)";
                 Rgxp = new System.Text.RegularExpressions.Regex(expresia);
@@ -145,11 +145,11 @@ namespace DownloadBacklinks
                 {
                     if (matches[0].Groups[1].Value != "")
                     {
-                        nume = matches[0].Groups[1].Value.ToString();
+                        rank = matches[0].Groups[1].Value;
                     }
                 }
             }
-            return nume;
+            return rank;
         }
 
 
@@ -168,7 +168,7 @@ namespace DownloadBacklinks
             {
                 if (matches[0].Groups[1].Value != "")
                 {
-                    alex =  System.Text.RegularExpressions.Regex.Replace(matches[0].Groups[1].Value.ToString(), "<.*?>", string.Empty);
+                    alex =  System.Text.RegularExpressions.Regex.Replace(matches[0].Groups[1].Value, "<.*?>", string.Empty);
                 }
             }
             if (alex.Contains("No contact information"))
@@ -279,7 +279,7 @@ namespace DownloadBacklinks
                 mainaf.SetProgressPercent2(2);
             }
             // Another search page is requested only while fewer than the requested count are
-            // collected, the last page added something new, no stop was asked and fewer than nine
+            // collected, the last page added something new, no stop was asked and fewer than eight
             // pages have been fetched (turn is already incremented by the worker before this
             // runs).
             if (mainaf.upDownResults() > _pages.Count && !stop && total != 0 && retry == 1 && turn <= 7)
@@ -330,7 +330,7 @@ namespace DownloadBacklinks
                 WorkerSend answer = e.Result as WorkerSend;
                 string line = answer.GetLine();
                 string expresia = "";
-                string nume = "N/A";
+                string alexaRank = "N/A";
                 string alex = "N/A";
                 string pr = "N/A";
                 string pg_title = "N/A";
@@ -344,12 +344,12 @@ namespace DownloadBacklinks
                 if (answer.AlexaDetails == "" && answer.AlexaRank == "")
                 {
                     alex = AlexaDetails(line);
-                    nume = AlexaRank(line);
+                    alexaRank = AlexaRank(line);
                 }
                 else
                 {
                     alex = answer.AlexaDetails;
-                    nume = answer.AlexaRank;
+                    alexaRank = answer.AlexaRank;
                 }
                 // A page rank of -1 is shown as "N/A".
                 if (answer.Pr.ToString() != "-1")
@@ -387,7 +387,7 @@ namespace DownloadBacklinks
                 {
                     // The index carried in the WorkerSend is the position in _pages, so the row is
                     // matched to its page even though workers finish out of order.
-                    mainaf.addInList(answer.GetNo().ToString(), _pages[answer.GetNo()], pr, nume, pg_title, AlexaDetails(line), alex,meta_keywords);
+                    mainaf.addInList(answer.GetNo().ToString(), _pages[answer.GetNo()], pr, alexaRank, pg_title, AlexaDetails(line), alex,meta_keywords);
                 }
               
                 // Reuses the finished worker's slot for the next page; only when no pages remain

@@ -105,7 +105,7 @@ namespace DownloadKeywords
         }
 
         /// <summary>
-        /// This function seems to populate the Results grid using the downloaded data.
+        /// Builds the keyword rows from the downloaded suggestions and starts the lookups.
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -114,8 +114,8 @@ namespace DownloadKeywords
             try
             {
                 string connect = e.Result as String;
-                // Without a '[' nothing usable came back; startDownload1 leaves an empty string on
-                // any error.
+                // Without a '[' nothing usable came back; startDownload1 leaves an empty string when
+                // the request fails.
                 if (connect.Contains("["))
                 {
                     // Keeps the text between the first '[' and the first ']' after it, or the end
@@ -126,7 +126,7 @@ namespace DownloadKeywords
                         connect = connect.Remove(connect.IndexOf("]"), connect.Length - connect.IndexOf("]"));
 
                     Regex reg = new Regex(@"(?<=\{)[^}]*");
-                    Regex reg2 = new Regex(("\"([^\"]*)\":(?:\")?([^,\"]*)"));
+                    Regex reg2 = new Regex("\"([^\"]*)\":(?:\")?([^,\"]*)");
 
                     MatchCollection mcs = reg.Matches(connect);
                     MatchCollection mce;
@@ -252,10 +252,10 @@ namespace DownloadKeywords
             //Google
             try
             {
-                SearchResults b3 = Searcher.Search(SearchType.Web, "\"" + args.GetWeb() + "\"");
+                SearchResults results = Searcher.Search(SearchType.Web, "\"" + args.GetWeb() + "\"");
                 // 3L makes the product at least long, so a large estimate does not wrap as int.
                 // Example: 1234567 gives "3,703,701".
-                args.goo = addcomma((b3.EstimatedResultCount * 3L).ToString());
+                args.goo = addcomma((results.EstimatedResultCount * 3L).ToString());
             }
             catch (Exception)
             {
@@ -296,10 +296,10 @@ namespace DownloadKeywords
                 {
                     regex = "(?:of )(.*?)(?: for)";
                     a = new Regex(regex);
-                    mc = a.Matches(mc[0].Groups[1].Value.ToString());
+                    mc = a.Matches(mc[0].Groups[1].Value);
                     if (mc.Count != 0 && mc[0].Groups[1].Value != "")
                     {
-                        args.yah = mc[0].Groups[1].Value.ToString();
+                        args.yah = mc[0].Groups[1].Value;
                     }
                 }
                 //Altavista
@@ -317,8 +317,8 @@ namespace DownloadKeywords
                 }
                 datars.Close();
                 su.Close();
-                // 16 is the length of "AltaVista found ". If either marker is missing, Substring
-                // throws and control goes to the catch, so msn is not fetched.
+                // 16 is the length of "AltaVista found ". If the results marker is missing,
+                // Substring throws and control goes to the catch, so msn is not fetched.
                 args.alt = readyString.Substring(readyString.IndexOf("AltaVista found ") + 16, readyString.IndexOf(" results</A>") - readyString.IndexOf("AltaVista found ") - 16);
                 //Msn
                 EMarketingHelper.net.live.search.api.LiveSearchService _service = new EMarketingHelper.net.live.search.api.LiveSearchService();

@@ -5,7 +5,7 @@ namespace DownloadKeywords
     /// </summary>
     public class WorkerSend
     {
-        private string webname;
+        private string keyword;
         private int no;
         private int ind;
 
@@ -19,13 +19,13 @@ namespace DownloadKeywords
         /// </summary>
         public WorkerSend(string keyword, int no)
         {
-            this.webname = keyword;
+            this.keyword = keyword;
             this.no = no;
         }
 
         public string GetWeb()
         {
-            return webname;
+            return keyword;
         }
 
         public int GetNo()
