@@ -177,8 +177,8 @@ namespace DownloadPA
                 // Initial replacement target string for tabs
                 string tabs = "\t\t\t\t\t";
                 // On each pass the search strings grow by one character, so longer runs are folded
-                // down in turn; \r\r\r\r matches the first target and drops to \r\r. The loop runs
-                // result.Length times, which makes long input slow.
+                // down in turn; \r\r\r\r matches the first target once and stays \r\r\r. The loop
+                // runs result.Length times, which makes long input slow.
                 for (int index=0;index<result.Length;index++)
                 {
                     result = result.Replace(breaks, "\r\r");
@@ -253,7 +253,7 @@ namespace DownloadPA
             MatchCollection matches = reg.Matches(line);
             if (matches.Count != 0 && matches[0].Groups[1].Value != "")
             {
-                result = matches[0].Groups[1].Value.ToString();
+                result = matches[0].Groups[1].Value;
             }
             if (result == "Not Ranked")
             {
@@ -262,7 +262,7 @@ namespace DownloadPA
                 matches = reg.Matches(line);
                 if (matches.Count != 0 && matches[0].Groups[1].Value != "")
                 {
-                    result = matches[0].Groups[1].Value.ToString();
+                    result = matches[0].Groups[1].Value;
                 }
             }
             return result;
@@ -280,10 +280,10 @@ namespace DownloadPA
             {
                 pettern = "(?:data\">)(.*?)(?:</)";
                 Regex reg2 = new Regex(pettern);
-                MatchCollection matches2 = reg2.Matches(matches[0].Groups[1].Value.ToString());
+                MatchCollection matches2 = reg2.Matches(matches[0].Groups[1].Value);
                 if (matches2.Count != 0 && matches2[0].Groups[1].Value != "")
                 {
-                    result = matches2[0].Groups[1].Value.ToString();
+                    result = matches2[0].Groups[1].Value;
                 }
             }
             return result;
@@ -297,7 +297,7 @@ namespace DownloadPA
             MatchCollection matches = reg.Matches(line);
             if (matches.Count != 0 && matches[0].Groups[1].Value != "")
             {
-                results += "Owner :" + matches[0].Groups[1].Value.ToString();
+                results += "Owner :" + matches[0].Groups[1].Value;
             }
 
             pettern = "(?:email" + @"""" + @" value=" + @"""" + ")(.*?)(?:" + @"""" + ")";
@@ -305,7 +305,7 @@ namespace DownloadPA
             matches = reg.Matches(line);
             if (matches.Count != 0 && matches[0].Groups[1].Value != "")
             {
-                results += "\r\nEmail :" + matches[0].Groups[1].Value.ToString();
+                results += "\r\nEmail :" + matches[0].Groups[1].Value;
             }
 
             pettern = "(?:phone" + @"""" + @" value=" + @"""" + ")(.*?)(?:" + @"""" + ")";
@@ -313,7 +313,7 @@ namespace DownloadPA
             matches = reg.Matches(line);
             if (matches.Count != 0 && matches[0].Groups[1].Value != "")
             {
-                results += "\r\nPhone :" + matches[0].Groups[1].Value.ToString();
+                results += "\r\nPhone :" + matches[0].Groups[1].Value;
             }
 
             string address = "";
@@ -521,13 +521,13 @@ namespace DownloadPA
                 SetText(mainaf.textBox5, "Ip Address Not Found");
             }
 
-            string metakeywords;
+            string problem;
             string pattern;
             string tagtext;
             try
             {
                 if (vstop(90) == 1) { return; }
-                metakeywords = "";
+                problem = "";
 
                 strm = WC.OpenRead(website);
                 sr = new StreamReader(strm);
@@ -550,15 +550,15 @@ namespace DownloadPA
                 {
                     if (matches[0].Groups[1].Value.IndexOf(seo.ToLower()) == -1)
                     {
-                        metakeywords = "Problem : The Seo Keyword is not found in the Meta Keywords.";
+                        problem = "Problem : The Seo Keyword is not found in the Meta Keywords.";
                     }
                     if (matches[0].Groups[1].Value == "")
                     {
-                        SetText(mainaf.textBox6, metakeywords + "\r\n" + "The Website has no meta keywords");
+                        SetText(mainaf.textBox6, problem + "\r\n" + "The Website has no meta keywords");
                     }
                     else
                     {
-                        SetText(mainaf.textBox6, metakeywords + "\r\n" + "Keywords : " + StripHTML(matches[0].Groups[1].Value));
+                        SetText(mainaf.textBox6, problem + "\r\n" + "Keywords : " + StripHTML(matches[0].Groups[1].Value));
                     }
                 }
                 else
@@ -573,14 +573,14 @@ namespace DownloadPA
                 {
                     if (matches[0].Groups[1].Value != "")
                     {
-                        // metakeywords is cleared first, so only the description's own problem
+                        // problem is cleared first, so only the description's own problem
                         // shows.
-                        metakeywords = "";
+                        problem = "";
                         if (matches[0].Groups[1].Value.IndexOf(seo.ToLower()) == -1)
                         {
-                            metakeywords = "Problem : The Seo Keyword is not found in the Meta Description.";
+                            problem = "Problem : The Seo Keyword is not found in the Meta Description.";
                         }
-                        SetText(mainaf.textBox7, metakeywords + "\r\n" + "Description : " + StripHTML(matches[0].Groups[1].Value));
+                        SetText(mainaf.textBox7, problem + "\r\n" + "Description : " + StripHTML(matches[0].Groups[1].Value));
                     }
                 }
 

@@ -67,16 +67,16 @@ namespace DownloadTranslate
             try
             {
                 // The inputs are read, and the output is written, on the form's thread.
-                string temp = "", from = "", to = "";
+                string text = "", from = "", to = "";
                 mainaf.Invoke(new MethodInvoker(delegate
                 {
-                    temp = mainaf.richTextBox1.Text;
+                    text = mainaf.richTextBox1.Text;
                     from = mainaf.comboBox3.SelectedItem.ToString();
                     to = mainaf.comboBox1.SelectedItem.ToString();
                 }));
                 string finish = "";
                 int done = 0;
-                while (done < temp.Length)
+                while (done < text.Length)
                 {
                     // The combo items must spell a Language enum name (case is ignored), or
                     // Enum.Parse throws and the catch below shows the error.
@@ -85,58 +85,58 @@ namespace DownloadTranslate
                     int prem = 1800, nrsp = 1800;
                     // The last piece takes the remainder, e.g. 4000 characters give 1800 + 1800 +
                     // 400 when every cut lands exactly on 1800.
-                    if (done + 1800 > temp.Length)
+                    if (done + 1800 > text.Length)
                     {
-                        prem = temp.Length - done;
+                        prem = text.Length - done;
                     }
                     else
                     {
                         // Otherwise the cut goes at the last space after done and at or before
                         // done + 1750, so a word is not split; with no such space the piece is the
                         // full 1800 characters.
-                        nrsp = temp.LastIndexOf(" ", done + prem - 50);
+                        nrsp = text.LastIndexOf(" ", done + prem - 50);
                         if (nrsp > done)
                             prem = nrsp - done;
                     }
 
-                    finish += Translator.Translate(temp.Substring(done, prem), lanA, lanB);
+                    finish += Translator.Translate(text.Substring(done, prem), lanA, lanB);
                     done += prem;
                 }
                 // Each source sentence end is paired in order with the next sentence end of the
                 // translation at or after scsdone.
                 int scsdone = 0;
-                for (int i = 0; i < temp.Length; i++)
+                for (int i = 0; i < text.Length; i++)
                 {
-                    if (temp[i] == '.' || temp[i] == '!' || temp[i] == '?')
+                    if (text[i] == '.' || text[i] == '!' || text[i] == '?')
                     {
-                        int t1 = 0;
-                        int t11 = 0;
-                        for (int j = scsdone; j < finish.Length && t1 == 0; j++)
+                        int found = 0;
+                        int lineBreak = 0;
+                        for (int j = scsdone; j < finish.Length && found == 0; j++)
                         {
                             if (finish[j] == '.' || finish[j] == '!' || finish[j] == '?')
                             {
                                 // A line break within the terminator and the two characters after
                                 // it counts as a paragraph break for that sentence.
-                                for (int k = i; k < i + 3 && t11 == 0; k++)
+                                for (int k = i; k < i + 3 && lineBreak == 0; k++)
                                 {
-                                    if (k < temp.Length)
+                                    if (k < text.Length)
                                     {
-                                        if (temp[k] == '\n')
+                                        if (text[k] == '\n')
                                         {
-                                            t11 = k;
+                                            lineBreak = k;
                                         }
                                     }
                                 }
-                                if (t11 != 0)
+                                if (lineBreak != 0)
                                 {
                                     // The line break is inserted twice right after the matching
                                     // end mark in the translation, so paragraphs come out
                                     // separated by an empty line.
-                                    finish = finish.Insert(j + 1, temp[t11].ToString() + temp[t11].ToString());
+                                    finish = finish.Insert(j + 1, text[lineBreak].ToString() + text[lineBreak].ToString());
                                 }
                                 
                                 scsdone = j + 1;
-                                t1 = 1;
+                                found = 1;
                             }
                         }
                     }
