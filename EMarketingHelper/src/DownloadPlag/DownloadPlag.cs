@@ -130,15 +130,9 @@ namespace DownloadPlag
                                     // j = 0 it stays 0, the start of the sentence.
                                     if (Index != 0)
                                         Index = mc2[j].Index;
-                                    int Index2 = 0;
-                                    for (int j2 = j; j2 < j + 10; j2++)
-                                    {
-                                        Index2 += mc2[j2].Value.Length;
-                                    }
-                                    Index2 += Index;
                                     // Index2 ends up as the length from the start of word j to the
                                     // end of word j + 10.
-                                    Index2 = mc2[j + 10].Index + mc2[j + 10].Value.Length;
+                                    int Index2 = mc2[j + 10].Index + mc2[j + 10].Value.Length;
                                     Index2 -= Index;
                                     if (Index2 != 0)
                                     {
@@ -168,13 +162,7 @@ namespace DownloadPlag
                                 }
                                 if (Index != 0)
                                     Index = mc2[j].Index;
-                                int Index2 = 0;
-                                for (int j2 = j; j2 < j + 8; j2++)
-                                {
-                                    Index2 += mc2[j2].Value.Length;
-                                }
-                                Index2 += Index;
-                                Index2 = mc2[j + 8].Index + mc2[j + 8].Value.Length;
+                                int Index2 = mc2[j + 8].Index + mc2[j + 8].Value.Length;
                                 Index2 -= Index;
                                 if (Index2 != 0)
                                 {

@@ -17,17 +17,17 @@ namespace DownloadSentences
     {
         private int no;
         private int ind;
-        private string webname;
+        private string keyword;
 
-        public WorkerSend(string webname, int no)
+        public WorkerSend(string keyword, int no)
         {
-            this.webname = webname;
+            this.keyword = keyword;
             this.no = no;
         }
 
         public string GetWeb()
         {
-            return webname;
+            return keyword;
         }
 
         public int GetNo()
@@ -237,7 +237,7 @@ namespace DownloadSentences
 
           }
   
-          // Returns the cleaned text; an empty string comes back only from the catch.
+          // Returns the cleaned text; the catch below gives an empty string on any exception.
           return result;
         }
         catch
@@ -411,7 +411,7 @@ namespace DownloadSentences
             }
             else if (mainaf.objectListView1.Items.Count == 0)
             {
-                // Reached only when the list is empty and the response had no "[".
+                // Reached only when the list is still empty, e.g. the response had no "[".
                 MessageBox.Show(mainaf, "No results were returned for the selected Topic. Please try to make a search for a different Topic", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 mainaf.ResetProgressPercent();
                 done_[0] = 1;
@@ -541,8 +541,7 @@ namespace DownloadSentences
 
                         // The response is split into records delimited by __==__; inside each
                         // record, __=__ marks the sentence (first) and its URL (second).
-                        String reg11 = "(?:__==__)(.*?)(?:__==__)";
-                        Regex myReg11 = new Regex(reg11);
+                        Regex myReg11 = new Regex("(?:__==__)(.*?)(?:__==__)");
                         MatchCollection m11 = myReg11.Matches(query);
 
                         foreach (Match m1 in m11)
@@ -551,7 +550,7 @@ namespace DownloadSentences
                                 throw new Exception();
                             // match the content and url in separate 
                             Regex myReg = new Regex("(?:__=__)(.*?)(?:__=__)");
-                            MatchCollection m = myReg.Matches(m1.Groups[1].Value.ToString());
+                            MatchCollection m = myReg.Matches(m1.Groups[1].Value);
                             if (m.Count != 0) // if there's something
                             {
                                 // The check and the add run together on the form's thread, so two
@@ -564,7 +563,7 @@ namespace DownloadSentences
                                     for (int i = 0; i < mainaf.objectListView1.Items.Count && ok == 1; i++)
                                     {
                                         // ... and then verify it
-                                        if (mainaf.objectListView1.Items[i].SubItems[0].Text == m[0].Groups[1].Value.ToString())
+                                        if (mainaf.objectListView1.Items[i].SubItems[0].Text == m[0].Groups[1].Value)
                                         {
                                             ok = 0;
                                         }
@@ -573,7 +572,7 @@ namespace DownloadSentences
                                     {
                                         no++; // there's one more
                                         // and we add it to the list, nbw with the url to the corresponding page
-                                        mainaf.addInList(m[0].Groups[1].Value.ToString(), mainaf.objectListView1.Items[send.GetNo()].SubItems[1].Text, m[1].Groups[1].Value.ToString());
+                                        mainaf.addInList(m[0].Groups[1].Value, mainaf.objectListView1.Items[send.GetNo()].SubItems[1].Text, m[1].Groups[1].Value);
                                     }
                                 }));
                             }
@@ -585,7 +584,7 @@ namespace DownloadSentences
              }
                 else if(mainaf.comboBox1.SelectedIndex == 2)
                 {
-                    // ch is the first k of the current source (1 web, 4 news, 6 blogs), and it
+                    // ch marks the current source (1 web, 4 news, 6 blogs), and it
                     // sets the cut-off check below.
                     int go=1,ch=1;
                     while (no < mainaf.trackBar1.Value  && k <= 12 && go==1)

@@ -39,7 +39,7 @@ namespace EMarketingHelper
         }
 
         /// <summary>
-        /// Called from the workers too: the list adds the row on its own thread.
+        /// Safe from any thread: the list adds the row on its own thread.
         /// </summary>
         public void addInList(string sentence, string topic, string link)
         {
