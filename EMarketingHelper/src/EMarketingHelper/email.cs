@@ -32,8 +32,7 @@ namespace EMarketingHelper
             {
                 System.Net.Mail.Attachment attachment;
 
-                string[] attachments_structure = uEmailer.myattachments;
-                foreach (string att in attachments_structure)
+                foreach (string att in uEmailer.myattachments)
                 {
                     // A missing or unreadable file throws here and is caught in compose_messege,
                     // so no message is queued.
@@ -49,7 +48,7 @@ namespace EMarketingHelper
 
         /// <summary>
         /// Two nested handlers: the outer one catches address and attachment errors, the inner one
-        /// SMTP and queue setup errors; both only show a warning box.
+        /// SMTP and queue setup errors; both release the message and show a warning box.
         /// </summary>
         public void compose_messege()
         {
@@ -79,7 +78,7 @@ namespace EMarketingHelper
                     // checkBox2 decides whether the connection uses SSL.
                     smtp.EnableSsl = wn.checkBox2.Checked;
 
-                    //***Sender , Timeout for delay, put the client on the queue
+                    //***Sender, put the client on the queue
                     sender MySender  = new sender(ref smtp);
                     
 
@@ -91,7 +90,7 @@ namespace EMarketingHelper
                 catch (Exception ex)
                 {
                     message.Dispose();
-                    MessageBox.Show(ex.Message.ToString(), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(ex.Message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
                 }
             }
@@ -99,7 +98,7 @@ namespace EMarketingHelper
             {
                 // Releases the attachment files opened before the failure.
                 if (message != null) message.Dispose();
-                MessageBox.Show(ex.Message.ToString(), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(ex.Message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 

@@ -15,7 +15,7 @@ namespace EMarketingHelper
     {
         MailMessage message;
         uEmailer wn;
-        int round;
+        int round_size;
 
         public my_queu__scheduler(ref MailMessage message, ref sender mysender, uEmailer wn)
         {
@@ -35,16 +35,16 @@ namespace EMarketingHelper
             try
             {
                 message.Bcc.Clear();
-                round = 0;
-                while (round < uEmailer.number_of_mails_per_batch && uEmailer.progress + round < uEmailer.Addresses.Count)
+                round_size = 0;
+                while (round_size < uEmailer.number_of_mails_per_batch && uEmailer.progress + round_size < uEmailer.Addresses.Count)
                 {
-                    message.Bcc.Add((string)uEmailer.Addresses[uEmailer.progress + round]);
-                    round++;
+                    message.Bcc.Add((string)uEmailer.Addresses[uEmailer.progress + round_size]);
+                    round_size++;
                 }
                 // The client reads each attachment's stream to its end: rewind it for this round.
                 foreach (Attachment a in message.Attachments)
                     a.ContentStream.Position = 0;
-                if (round > 0)
+                if (round_size > 0)
                     sender.client.SendAsync(message, null);
                 else
                     sender.done();
@@ -72,7 +72,7 @@ namespace EMarketingHelper
             }
             if (!uEmailer.is_canceled)
             {
-                for (int i = 0; i < round; i++)
+                for (int i = 0; i < round_size; i++)
                 {
                     uEmailer.progress++;
                     wn.addInList(uEmailer.progress, (string)uEmailer.Addresses[uEmailer.progress - 1]);

@@ -85,24 +85,24 @@ namespace EMarketingHelper
             try
             {
                 TextWriter tw = new StreamWriter(file);
-                tw.WriteLine(txtsrvr.Text.ToString());
-                tw.WriteLine(txtport.Text.ToString());
-                tw.WriteLine(txtusrname.Text.ToString());
+                tw.WriteLine(txtsrvr.Text);
+                tw.WriteLine(txtport.Text);
+                tw.WriteLine(txtusrname.Text);
                 // The password is written here and again below, encrypted for this user; load
                 // reads both positions, so removing one shifts every later field.
                 tw.WriteLine(Utils.Methods.Protect(txtpswd.Text));
                 tw.WriteLine(trackBar1.Value.ToString());
-                tw.WriteLine(textBox2.Text.ToString());
+                tw.WriteLine(textBox2.Text);
                 tw.WriteLine(checkBox1.Checked.ToString());
-                tw.WriteLine(textBox3.Text.ToString());
+                tw.WriteLine(textBox3.Text);
                 tw.WriteLine(Utils.Methods.Protect(txtpswd.Text));
                 tw.WriteLine(checkBox2.Checked.ToString());
-                tw.WriteLine(txtfrom.Text.ToString());
-                tw.WriteLine(txtfromName.Text.ToString());
-                tw.WriteLine(txtsubj.Text.ToString());
+                tw.WriteLine(txtfrom.Text);
+                tw.WriteLine(txtfromName.Text);
+                tw.WriteLine(txtsubj.Text);
                 // The body may span many lines, so it is the last single-value field, and the
                 // separator line marks where it ends.
-                tw.WriteLine(txtbody.Text.ToString());
+                tw.WriteLine(txtbody.Text);
                 // Each list row follows as two lines, the "No" subitem and then the email.
                 tw.WriteLine("-----------------|||||---||||------||------");
                 for (int i=0;i<objectListView1.Items.Count;i++)
@@ -214,7 +214,7 @@ namespace EMarketingHelper
         }
         public void addInList(int No, string Email)
         {
-            emailsobj emailObject = new emailsobj(No, Email, objectListView1);
+            new emailsobj(No, Email, objectListView1);
         }
 
         /// <summary>
