@@ -213,8 +213,7 @@ namespace EMarketingHelper
 
                         if (proxy_use == true)
                         {
-                            WebProxy proxy_config = new WebProxy(proxy_addr, proxy_bypasslocal);
-                            http_request.Proxy = proxy_config;
+                            http_request.Proxy = new WebProxy(proxy_addr, proxy_bypasslocal);
 
                             // Credentials are attached only when a user name is given. With an
                             // empty user the proxy is used without authentication.
@@ -634,9 +633,7 @@ namespace EMarketingHelper
             if (urls_ignore == "")
                 return false;
 
-            Regex regex_matcher = new Regex(urls_ignore);
-
-            return regex_matcher.IsMatch(curr_url);
+            return new Regex(urls_ignore).IsMatch(curr_url);
         }
         private void timerCounters_Tick(object sender, EventArgs e)
         {

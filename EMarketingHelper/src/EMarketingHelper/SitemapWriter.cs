@@ -164,8 +164,8 @@ namespace EMarketingHelper
                 File.Delete(p);
                 File.Delete(p + ".gz");
 
-                // The renamed file is only the XML one; its ".txt" companion keeps the original
-                // name.
+                // The XML file and its ".gz" copy are renamed; the ".txt" companion keeps the
+                // original name.
                 new FileInfo(FileName).MoveTo(p);
                 if (File.Exists(FileName + ".gz"))
                     new FileInfo(FileName + ".gz").MoveTo(p + ".gz");
