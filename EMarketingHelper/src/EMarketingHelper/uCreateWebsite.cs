@@ -1079,10 +1079,10 @@ namespace EMarketingHelper
         public static string getno(string str)
         {
             Regex r = new Regex(@"\d+");
-            Match mPhone = r.Match(str);
-            if (mPhone.Success)
+            Match m = r.Match(str);
+            if (m.Success)
             {
-                return mPhone.Value;
+                return m.Value;
             }
             return "";
         }
@@ -1112,15 +1112,14 @@ namespace EMarketingHelper
         /// </summary>
         public string createvideos()
         {
-            string s1 = "", s2 = "", s3;
+            string s2 = "";
             for (int i = 0; i < vid.listView2.Items.Count; i++)
             {
                 s2 += "<u><b>" + vid.listView2.Items[i].SubItems[0].Text + ": </u></b><br>" + vid.listView2.Items[i].SubItems[1].Text + "<br><br>";
             }
-            s3 = "";
             if (vid.listView2.Items.Count == 0)
                 return "";
-            return s1 + s2 + s3;
+            return s2;
         }
 
 

@@ -114,9 +114,9 @@ namespace EMarketingHelper.Website.CreateWebsite
             // Each template is a ".jpg" preview next to a folder of the same name; the list shows
             // the names without their four-character extension.
             System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(win.mdir + "templates");
-            System.IO.FileInfo[] files2 = di.GetFiles("*.jpg");
+            System.IO.FileInfo[] files = di.GetFiles("*.jpg");
 
-            foreach (System.IO.FileInfo fi in files2)
+            foreach (System.IO.FileInfo fi in files)
             {
                 listBox1.Items.Add(fi.Name.Remove(fi.Name.Length - 4));
             }
