@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Ionic.Zip;
-using System.Collections;
 using System.Windows.Forms;
 
 namespace EMarketingHelper.Main
@@ -79,15 +78,15 @@ namespace EMarketingHelper.Main
                     FileInfo[] files = dirInfo.GetFiles("*.*");
        
 
-                    string net;
+                    string path;
 
                     foreach (FileInfo file1 in files)
                     {
-                        net = file1.FullName;
+                        path = file1.FullName;
 
                         // Any name containing ".db", anywhere in the full path, is left out; the
                         // same test is used when saving.
-                        if (net.Contains(".db"))
+                        if (path.Contains(".db"))
                         {
                             
 
@@ -95,7 +94,7 @@ namespace EMarketingHelper.Main
                         }
                         else
                         {
-                            File.Copy(net, win.mdir + "temp" + "\\images" + "\\" + file1.Name, true);
+                            File.Copy(path, win.mdir + "temp" + "\\images" + "\\" + file1.Name, true);
                         }
 
                     }
@@ -159,7 +158,6 @@ namespace EMarketingHelper.Main
 
             try
             {
-                SortedList sl = new SortedList();
 
           
                 
@@ -181,7 +179,7 @@ namespace EMarketingHelper.Main
                 tw.Close();
 
 
-                int x = 0;
+                int zipImages = 0;
 
                 string themex = "";
 
@@ -395,7 +393,7 @@ namespace EMarketingHelper.Main
 
                         // Marks that images must be zipped; with several website tabs, themex
                         // holds the theme of the last one.
-                        x = 1;
+                        zipImages = 1;
 
                     }
 
@@ -454,7 +452,7 @@ namespace EMarketingHelper.Main
                     z.AddDirectory(win.mdir + "temp" + "\\tmp");
 
 
-                    if (x == 1)
+                    if (zipImages == 1)
                     {
                         if (!Directory.Exists(win.mdir + "temp" + "\\tmp" + "\\images")) Directory.CreateDirectory(win.mdir + "temp" + "\\tmp" + "\\images");
 
